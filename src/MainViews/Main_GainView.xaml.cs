@@ -8,7 +8,7 @@ using 上位机控制程序1.MyWindows;
 using 上位机控制程序1.MyControls1;
 using 上位机控制程序1.MyControls2;
 using 上位机控制程序1.Udp;
-using Struct_test;
+using static 上位机控制程序1.Struct_test;
 using 上位机控制程序1.FileTools;
 
 namespace 上位机控制程序1.MainViews

@@ -15,7 +15,7 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using 上位机控制程序1.ReceiveDatas;
 using System.Windows.Threading;
-using 上位机控制程序1.Struct_test;
+using static 上位机控制程序1.Struct_test;
 
 namespace 上位机控制程序1.MyWindows1
 {

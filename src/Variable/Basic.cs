@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using 上位机控制程序1.Udp;
-using static Struct_test;
+using static 上位机控制程序1.Struct_test;
 
 namespace 上位机控制程序1.Variable
 {
