@@ -504,4 +504,117 @@ namespace 上位机控制程序1
         [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 4)]
         public byte[] SEN;
     }
+
+    //Heart_Inf_117 前56字节同 T_V_I_C_F_information_44，后加输入电平、输入信号状态和各输出的限幅量，共92字节
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Pack = 1)]
+    public struct Heart_Inf_117
+    {
+        public Struct_test.T_V_I_C_F_information_44 Inf;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 4)]
+        public float[] Vs_In;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 4)]
+        public byte[] States_In;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 4)]
+        public float[] LimitdBs;
+    }
+
+    //Heart_Inf_118 117的心跳加风扇转速百分比
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Pack = 1)]
+    public struct Heart_Inf_118
+    {
+        public Heart_Inf_117 Inf117;
+        public float FanPercent;
+    }
+
+    //Heart_Inf_118Plus 118的心跳加最高温度
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Pack = 1)]
+    public struct Heart_Inf_118Plus
+    {
+        public Heart_Inf_118 Inf118;
+        public float MAX_T;
+    }
+
+    //Heart_Inf_Active 有源机型：2个输入，4个输出，Ts 最后一个为电源温度
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Pack = 1)]
+    public struct Heart_Inf_Active
+    {
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 2)]
+        public float[] Vs_In;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 2)]
+        public byte[] States_In;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 4)]
+        public float[] Vs;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 4)]
+        public float[] As;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 5)]
+        public float[] Ts;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 4)]
+        public byte[] States;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 4)]
+        public float[] LimitdBs;
+    }
+
+    //Heart_Inf_Q12F 3个输入，2个输出，Ts 最后一个为电源温度
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Pack = 1)]
+    public struct Heart_Inf_Q12F
+    {
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 3)]
+        public float[] Vs_In;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 3)]
+        public byte[] States_In;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 2)]
+        public float[] Vs;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 2)]
+        public float[] As;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 3)]
+        public float[] Ts;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 2)]
+        public byte[] States;
+    }
+
+    //SynData_Q12F 3进2出
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Pack = 1)]
+    public struct SynData_Q12F
+    {
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 32)]
+        public byte[] Machine_Dname;
+        public Struct_test.Standby_data Standbys;
+        public Struct_test.Rotary_encoder_to_lock encoder_to_lock;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 3)]
+        public float[] vols_in;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 3)]
+        public byte[] mutes_in;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 3)]
+        public float[] delays_in;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 3)]
+        public byte[] Phases_in;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 3)]
+        public byte[] SignalTypes;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 3)]
+        public Struct_test.input_filter_data[] filters_in;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 2)]
+        public SynData_DK_CHOut[] Syn_out;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 2)]
+        public float[] load_datas;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 16)]
+        public byte[] Source1_name;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 16)]
+        public byte[] Source2_name;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 16)]
+        public byte[] Source3_name;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 16)]
+        public byte[] speaker1_name;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 16)]
+        public byte[] speaker2_name;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 8)]
+        public int[] link_input;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 8)]
+        public int[] link_output;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 32)]
+        public Byte[] Scene_mode_name;
+        public byte AutoStandby;
+        public byte AutoStandbyTime;
+        [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 256)]
+        public Byte[] Padding_Data;
+    }
 }

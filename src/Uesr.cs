@@ -632,5 +632,25 @@ namespace 上位机控制程序1
         {
             return false;
         }
+        public static bool IsGALRITIX_Software()
+        {
+            return false;
+        }
+        public static bool IsJALBENEX_Software()
+        {
+            return false;
+        }
+        public static bool IsMIDARA_Software()
+        {
+            return false;
+        }
+        public static bool IsWELLATRA_Software()
+        {
+            return false;
+        }
+        public static bool IsWelviza_Software()
+        {
+            return false;
+        }
     }
 }

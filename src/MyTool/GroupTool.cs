@@ -99,6 +99,7 @@ namespace 上位机控制程序1.MyTool
         }
         public static void initDeviceGrouped(Device_Info device)
         {
+            ReadGroupData();
             List<int> df= gTable.getDeviceCHs(device);
             resetCH_Groupeds();
             if(df==null)

@@ -48,7 +48,6 @@ namespace 上位机控制程序1.MyTool
         public List<string> newremoteIPs { get; set; }
         List<int> newremotePorts = new List<int>();
         TcpClient listenerclient;
-        Rect rect;
         System.Windows.Media.RectangleGeometry rectGeometry;
         bool DataWhileflag = true;
 
@@ -57,7 +56,7 @@ namespace 上位机控制程序1.MyTool
         {
             eqmath.canvas_ActualWidth = ActualWidth;
             eqmath.canvas_ActualHeight = ActualHeight;
-            rect = new Rect(0, 0, ActualWidth, ActualHeight);
+            Rect rect = new Rect(0, 0, ActualWidth, ActualHeight);
             rectGeometry = new System.Windows.Media.RectangleGeometry(rect);
             newremoteIPs = new List<string>();
             // 启动接收数据的线程

@@ -1,7 +1,6 @@
-using QuanJu.SimpleZoom.WindowsFormsApplication7;
 using System;
 using System.Windows.Forms;
-using Clipboard = QuanJu.Clipboard;
+using Clipboard = 上位机控制程序1.Clipboard;
 using MouseEventArgs = System.Windows.Input.MouseEventArgs;
 using MouseEventHandler = System.Windows.Input.MouseEventHandler;
 
@@ -177,7 +176,7 @@ namespace 上位机控制程序1.MyTool
                 if (read <= 0) break;
                 offset += read;
             }
-            QuanJu.Clipboard.Savedata_Stream(buffer, "apk", "(*.apk)|*.apk", "app-release.apk");
+            Clipboard.Savedata_Stream(buffer, "apk", "(*.apk)|*.apk", "app-release.apk");
         }
 
 

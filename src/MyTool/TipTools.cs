@@ -11,7 +11,7 @@ namespace 上位机控制程序1.MyTool
             ResourceDictionary skinDictionary = Application.Current.Resources.MergedDictionaries[0];
 
             string application = skinDictionary["FirmwareV_tip"] as string;
-            MainWindow.TipMessage(IsokWindow.Window_Tip_status.ok, application);
+            MainWindow.TipMessage((int)Window_IsOk.Window_Tip_status.ok, application);
         }
         public static bool showFirmwareVersionTip_ask()
         {

@@ -10,13 +10,11 @@ using System.Windows.Data;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
-using static 上位机控制程序1.Variable;
+using 上位机控制程序1.Variable;
 using System.Windows.Threading;
 using 上位机控制程序1.Udp;
 using Microsoft.Win32;
 using System.Management;
-using 上位机控制程序1.Codecs;
-using 上位机控制程序1.Properties;
 using 上位机控制程序1.MyTool;
 using Newtonsoft.Json.Linq;
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using 上位机控制程序1.DemoStruct;
 using 上位机控制程序1.MyControls1;
 using 上位机控制程序1.Udp;
 using 上位机控制程序1.Variable;

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Media;
-using 上位机控制程序1.BASIC;
 using 上位机控制程序1.MyTool;
 using 上位机控制程序1.Page;
 using 上位机控制程序1.Udp;
 using 上位机控制程序1.Variable;
-using 上位机控制程序1.ViewModel;
 using System.Windows;
 using System.Windows.Media.Effects;
 using System.Windows.Controls;

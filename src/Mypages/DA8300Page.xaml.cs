@@ -1,4 +1,3 @@
-using 上位机控制程序1.AB_AutoMix;
 using 上位机控制程序1.MyControls1;
 
 using 上位机控制程序1.Udp;

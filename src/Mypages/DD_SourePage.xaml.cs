@@ -86,7 +86,7 @@ namespace 上位机控制程序1.Mypages
             if (chData != null) {
                 chData.AutoPriority1 = Priority;
                // Forces the IsBackup dependency property to refresh after AutoPriority1 changes.
-               Page.Clipboard.refrashDependencyProperty(chData, Channels.IsBackupProperty);
+               Clipboard.refrashDependencyProperty(chData, Channels.IsBackupProperty);
             }
             
         }

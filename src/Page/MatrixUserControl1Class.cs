@@ -5,7 +5,6 @@ using static 上位机控制程序1.Struct_test;
 using System.Windows.Data;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Effects;
-using 上位机控制程序1.Control;
 
 namespace 上位机控制程序1.Page
 {
@@ -14,7 +13,7 @@ namespace 上位机控制程序1.Page
     /// Vol_MixN/Mute_MixN pair is one crosspoint. A change to either member of a pair sends one
     /// packet holding both values.
     /// </summary>
-    class MatrixUserControl1Class:DependencyObject
+    public class MatrixUserControl1Class:DependencyObject
     {
         /// <summary>
         /// YN defaults to true, and while it is false no property change is sent. Its setter is

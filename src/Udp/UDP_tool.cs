@@ -68,5 +68,27 @@ namespace 上位机控制程序1.Udp
         {
             return Environment.TickCount / 1000;
         }
+
+        //已收到本次进入设备后的第一份同步数据（复制缓存已取），进入设备时清除
+        public static bool isReceiveSyn = false;
+
+        //等待设备应答，最多s秒，等待时界面照常响应
+        public static void waitSendSuccess(int s)
+        {
+            for (int i = 0; i < s * 50 && !UDP.isSendSuccess; i++)
+            {
+                MainWindow.Sleep(20);
+            }
+        }
+
+        //操作结果提示：type为0是读取（复制），其他是写入、保存、导出
+        public static void showTip(int type, bool isSuccess)
+        {
+            System.Windows.ResourceDictionary dic = System.Windows.Application.Current.Resources.MergedDictionaries[0];
+            if (isSuccess)
+                MainWindow.TipMessage(2, (string)dic["successfully"]);
+            else
+                MainWindow.TipMessage(1, (string)dic[type == 0 ? "Read_failure" : "failure"]);
+        }
     }
 }

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Xml.Linq;
 using 上位机控制程序1.FileTools;
-using 上位机控制程序1.MyDefault;
 using 上位机控制程序1.MyTool;
 using 上位机控制程序1.MyWindows;
 using 上位机控制程序1.Variable;

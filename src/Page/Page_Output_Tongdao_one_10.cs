@@ -1,0 +1,47 @@
+using System.Windows;
+using 上位机控制程序1.ReceiveDatas;
+
+namespace 上位机控制程序1.Page
+{
+    /// <summary>
+    /// 10段的输出EQ页（OutEQ10Window的各通道）
+    /// </summary>
+    public class Page_Output_Tongdao_one_10 : Page_Output_Tongdao_one
+    {
+        /// <summary>
+        /// 演示模式下是否已填入演示数据
+        /// </summary>
+        private bool isDemoData = false;
+        public static readonly DependencyProperty MuteProperty = DependencyProperty.Register("Mute", typeof(bool), typeof(Page_Output_Tongdao_one_10), new PropertyMetadata(false, MutePropertyChanged));
+        public bool Mute
+        {
+            get { return (bool)GetValue(MuteProperty); }
+            set { SetValue(MuteProperty, value); }
+        }
+        //静音时曲线变暗
+        private static void MutePropertyChanged(DependencyObject obj, DependencyPropertyChangedEventArgs e)
+        {
+            (obj as Page_Output_Tongdao_one_10).canvas1.Opacity = (bool)e.NewValue ? 0.4 : 1;
+        }
+
+        public Page_Output_Tongdao_one_10() : base(10)
+        {
+        }
+        public void Set_Type(int segment)
+        {
+            H.Set_Type(segment);
+        }
+        /// <summary>
+        /// 刷新当前通道；演示模式第一次显示时填入演示数据
+        /// </summary>
+        public void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            H.UserControl_Loaded(sender, e);
+            if (QuanJu.TestFalge && !isDemoData)
+            {
+                isDemoData = true;
+                RD_All.Output10_eq(DemoData.getOutput10_eq(H.TD), (byte)H.TD);
+            }
+        }
+    }
+}
