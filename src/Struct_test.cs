@@ -79,6 +79,7 @@ namespace 上位机控制程序1
             DA8300_restore = 0x41,
             bequiet = 0x42,
             Update_code = 0x43,//固件升级
+            NoiseGate_Threshold = 0x44,//噪声门门限
         }
         //状态码
         public enum Responsed : byte

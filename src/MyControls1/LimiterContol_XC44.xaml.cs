@@ -64,21 +64,19 @@ namespace 上位机控制程序1.MyControls1
             }
         }
         /// <summary>
-        /// This stores the meter maxima only. The sliders and numeric boxes keep their old maxima
-        /// until InitMax runs.
+        /// This stores the maxima only. The sliders and numeric boxes keep their old maxima until
+        /// InitControlValue (on load) or InitMax runs.
         /// </summary>
         public void setMAX(double MVp,double MVr)
         {
-            this.maxV2 = Math.Round(MVp,1);
-            this.maxV1 = Math.Round(MVr,1);
+            this.maxVp = this.maxV2 = Math.Round(MVp,1);
+            this.maxVr = this.maxV1 = Math.Round(MVr,1);
         }
         public void InitMax(double MVp, double MVr)
         {
-            maxV2 = Math.Round(MVp, 1);
-            maxV1 = Math.Round(MVr, 1);
-            // The slider and box maxima come from maxVp and maxVr, not from the arguments just
-            // stored. Those fields are never assigned in this file, so callers must set them
-            // elsewhere.
+            maxVp = maxV2 = Math.Round(MVp, 1);
+            maxVr = maxV1 = Math.Round(MVr, 1);
+            // The slider and box maxima come from maxVp and maxVr, which InitControlValue reuses.
             peak_out1.max = maxVp;
             RMS_out1.max = maxVr;
             slider_peak_out1.Maximum = maxVp;

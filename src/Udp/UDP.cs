@@ -323,6 +323,7 @@ namespace 上位机控制程序1.Udp
                 case Gongneng.BridgeCH: RD_All.setBridge(toStruct<Bridge_data>(b).Bridge_datas, h.chx); break;
                 case Gongneng.FilterCH: RD_All.setFilter(b[0], h.chx); break;
                 case Gongneng.NoiseGateCH: RD_All.setNoiseGate(toStruct<CH_bypass_data>(b).bypass_datas == 0, h.chx); break;
+                case Gongneng.NoiseGate_Threshold: Clipboard.getCHOutput(h.chx).NoiseGate = (sbyte)b[0]; break;
                 case Gongneng.FIR_BypassCH: RD_All.setFIR_Bypass(toStruct<FIR_Bypass>(b).bypass_datas == 1, h.chx); break;
                 case Gongneng.FeedBack: RD_All.setFeedBack((sbyte)b[0], h.chx); break;
                 case Gongneng.FeedBack_ByPass: RD_All.setFeedBack_ByPass(b[0]); break;

@@ -37,9 +37,9 @@ namespace 上位机控制程序1.Variable
         public static readonly DependencyProperty CPCRProperty =
             DependencyProperty.Register("CPCR", typeof(int), typeof(Channels_out), new PropertyMetadata(0));
         public static readonly DependencyProperty NoiseSwitchProperty =
-            DependencyProperty.Register("NoiseSwitch", typeof(bool), typeof(Channels_out), new PropertyMetadata(false));
+            DependencyProperty.Register("NoiseSwitch", typeof(bool), typeof(Channels_out), new PropertyMetadata(false, new PropertyChangedCallback(BoolPropertyChanged)));
         public static readonly DependencyProperty NoiseGateProperty =
-            DependencyProperty.Register("NoiseGate", typeof(int), typeof(Channels_out), new PropertyMetadata(0));
+            DependencyProperty.Register("NoiseGate", typeof(int), typeof(Channels_out), new PropertyMetadata(0, new PropertyChangedCallback(NoiseGatePropertyChanged)));
         public static readonly DependencyProperty CHVProperty =
             DependencyProperty.Register("CHV", typeof(double), typeof(Channels_out), new PropertyMetadata(0.0));
         public static readonly DependencyProperty CHAProperty =
@@ -283,9 +283,20 @@ namespace 上位机控制程序1.Variable
                 case "Peak_Bypass":
                     UDP.SendStruct(Gongneng.Peak_Bypass, (byte)c.ch, in_out_flag.Out, LinkFunction.getLinkNum(LinkFunction.LinkName.link_Outpeak, c.ch), b1);
                     break;
+                case "NoiseSwitch":
+                    // The noise gate is on when the byte is 0.
+                    UDP.SendStruct(Gongneng.NoiseGateCH, (byte)c.ch, in_out_flag.Out, 0, new CH_bypass_data() { bypass_datas = b ? (byte)0x00 : (byte)0x01 });
+                    break;
                 default:
                     break;
             }
+        }
+        //噪声门门限
+        private static void NoiseGatePropertyChanged(DependencyObject obj, DependencyPropertyChangedEventArgs e)
+        {
+            if (!Channels.isSend) return;//不进行发送
+            Channels_out c = obj as Channels_out;
+            UDP.SendStruct(Gongneng.NoiseGate_Threshold, (byte)c.ch, in_out_flag.Out, 0, (sbyte)(int)e.NewValue);
         }
         //double属性变化
         private static void DoublePropertyChanged(DependencyObject obj, DependencyPropertyChangedEventArgs e)

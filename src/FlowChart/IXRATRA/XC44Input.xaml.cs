@@ -379,6 +379,14 @@ namespace 上位机控制程序1.FlowChart.IXRATRA
             bb4.UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged;
             bb4.Delay = 50;
             this.in4_delayControl.SetBinding(DelayControl.delayProperty, bb4);
+            //音量、静音
+            Slider[] vols = { PL_vol1, PL_vol2, PL_vol3, PL_vol4 };
+            CheckBox[] mutes = { input1_mute, input2_mute, input3_mute, input4_mute };
+            for (int i = 0; i < 4; i++)
+            {
+                vols[i].SetBinding(Slider.ValueProperty, new Binding("ch" + (i + 1) + ".VolumeInput") { Source = quan, Mode = BindingMode.TwoWay, Delay = 50 });
+                mutes[i].SetBinding(CheckBox.IsCheckedProperty, new Binding("ch" + (i + 1) + ".muteInput") { Source = quan, Mode = BindingMode.TwoWay });
+            }
 
             BindingSource_IsEnabled();
             Binding_CustomName();
