@@ -904,7 +904,7 @@ namespace 上位机控制程序1
         /// <summary>
         /// Closing is always cancelled and the window is only hidden, so this instance is reused.
         /// Per-session state is reset first: the scenario name, saved names and input state. Every
-        /// other open window is closed except those titled "MainWindow" or "DesignerWindow".
+        /// other open window is closed except those titled "AB Control" (the main window) or "DesignerWindow".
         /// </summary>
         protected override void OnClosing(CancelEventArgs e)
         {
@@ -913,7 +913,7 @@ namespace 上位机控制程序1
             QuanJu.ResetInputState();//清除输入相关的状态
             foreach (Window window in Application.Current.Windows)
             {
-                if (window != this && !"MainWindow".Equals(window.Title) && !"DesignerWindow".Equals(window.Title))
+                if (window != this && !"AB Control".Equals(window.Title) && !"DesignerWindow".Equals(window.Title))
                 {
                     window.Close();
                 }

@@ -55,6 +55,7 @@ namespace 上位机控制程序1
             Clipboard clipboard = new Clipboard();
             clipboard.ReadConfig();
             TipLoading1 ();
+            addrs_mite = ite_Addrs;//initUDP already shows or hides the RS485 address item
             UDP.initUDP();  
             Uesr.read_PWD() ;
             QuanJu.InitData();
@@ -478,13 +479,14 @@ namespace 上位机控制程序1
                     if (dg_main.SelectedIndex >= 0)
                     {
                         Device_Info info = dg_main.SelectedItem as Device_Info;
-                        if (info.Online)
+                        IPAddress ip;
+                        if (info.Online && IPAddress.TryParse(info.IP, out ip))
                         {
                             // The locate request goes straight to the unit's IP on port 45455 and
-                            // is sent only to online units. The Find button is enabled only for
-                            // online units with FlowNum "q".
+                            // is sent only to online units reached by IP (not demo, virtual or RS485
+                            // rows). The Find button is enabled only for online units with FlowNum "q".
                             UDP.sendSpecifyIP(Struct_test.Gongneng.foundMe_code, Struct_test.Responsed.response, 1, 0, (byte)1,
-                                new IPEndPoint(IPAddress.Parse(info.IP), 45455));
+                                new IPEndPoint(ip, 45455));
                         }
                     }
                     break;

@@ -55,7 +55,7 @@ namespace 上位机控制程序1.MyWindows
         private void bt_software_Click(object sender, RoutedEventArgs e)
         {
             if (SharedFolderTool.ConnectToSharedFolder())
-                SharedFolderTool.UpdateApplication(Application.Current.MainWindow as MainWindow);
+                SharedFolderTool.UpdateApplication(Owner as MainWindow);
             else
                 MainWindow.TipMessage(1, (string)FindResource("failure"));
         }

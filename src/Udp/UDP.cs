@@ -62,7 +62,7 @@ namespace 上位机控制程序1.Udp
                 QuanJu.XQBW_tcpSever.StartServer(IPAddress.Any, tcpPort);
             Rs485.RefrashState();
             Rs485.Sendrefrash_RS485();
-            refrash();
+            refrashNetwork();
         }
         public static void setIsBroadcast(bool b)
         {

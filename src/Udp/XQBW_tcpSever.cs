@@ -131,10 +131,10 @@ namespace 上位机控制程序1.Udp
             }
             UDP.sendSpecifyIP(gongneng, responsed, chx, flag, data, new IPEndPoint(address, UDP.port));
         }
-        //设备列表中该IP的设备是否在线
+        //设备列表中该IP的设备是否在线；列表由界面线程增删，在界面线程里读
         private bool isOnline(string ip)
         {
-            return MainWindow.main_Table.Main_DeivesData.Any(d => d.IP.Equals(ip) && d.Online);
+            return System.Windows.Application.Current.Dispatcher.Invoke(() => MainWindow.main_Table.Main_DeivesData.Any(d => d.IP.Equals(ip) && d.Online));
         }
         /// <summary>
         /// 一批设备回复：同一设备同一功能码只留一条，交给等待中的请求，已回复的请求移除
