@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Runtime.InteropServices;
-using System.Text;
 using 上位机控制程序1.Udp;
 
 namespace 上位机控制程序1
@@ -40,9 +39,9 @@ namespace 上位机控制程序1
                 Main_DeivesData.Add(info);
             }
             info.IP = ip;
-            info.AutoName = getString(data.Name);
-            info.Mode = getString(data.Mode);
-            info.V_devcie = getString(data.V_devcie);
+            info.AutoName = Clipboard.BytestoString(data.Name);
+            info.Mode = Clipboard.BytestoString(data.Mode);
+            info.V_devcie = Clipboard.BytestoString(data.V_devcie);
             info.InputTD = data.InputTD;
             info.OutputTD = data.OutputTD;
             info.V_num = data.V_num;
@@ -128,12 +127,6 @@ namespace 上位机控制程序1
             {
                 Main_DeivesData[i].ID = i + 1;
             }
-        }
-        private static string getString(byte[] bytes)
-        {
-            string s = Encoding.Default.GetString(bytes);
-            int end = s.IndexOf('\0');
-            return end < 0 ? s : s.Substring(0, end);
         }
     }
 }

@@ -223,6 +223,7 @@ namespace 上位机控制程序1.Desiger_Control
                     {
                         EQGTables[GroupID - 1].AddEQItem(item);
                     }
+                    SaveGroup_Table.SaveGroupData(EQGTables.Select(item => item.getSaveData()).ToList());
                     UDP_tool.showTip(4, true);
                 }
             }

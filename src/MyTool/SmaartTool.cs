@@ -48,6 +48,7 @@ namespace 上位机控制程序1.MyTool
         public List<string> newremoteIPs { get; set; }
         List<int> newremotePorts = new List<int>();
         TcpClient listenerclient;
+        Rect rect;
         System.Windows.Media.RectangleGeometry rectGeometry;
         bool DataWhileflag = true;
 
@@ -56,7 +57,7 @@ namespace 上位机控制程序1.MyTool
         {
             eqmath.canvas_ActualWidth = ActualWidth;
             eqmath.canvas_ActualHeight = ActualHeight;
-            Rect rect = new Rect(0, 0, ActualWidth, ActualHeight);
+            rect = new Rect(0, 0, ActualWidth, ActualHeight);
             rectGeometry = new System.Windows.Media.RectangleGeometry(rect);
             newremoteIPs = new List<string>();
             // 启动接收数据的线程

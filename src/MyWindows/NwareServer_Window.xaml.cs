@@ -18,7 +18,7 @@ namespace 上位机控制程序1.MyWindows
             tb_port.Text = configs.GetConfig("NwareServer_Port");
         }
         /// <summary>
-        /// 保存后重新连接，连上后搜索服务器发来的设备
+        /// 保存后重新连接，连上后搜索按IP添加的设备
         /// </summary>
         private void bt_connect_Click(object sender, RoutedEventArgs e)
         {
@@ -32,7 +32,7 @@ namespace 上位机控制程序1.MyWindows
             Configs configs = new Configs();
             configs.UpdateConfig("NwareServer_IP", ip.ToString());
             configs.UpdateConfig("NwareServer_Port", port + "");
-            //断开旧连接，等读取线程结束
+            //断开旧连接，在后台线程里重新连接
             if (XQBW_TCPclient.tcpClient != null)
                 XQBW_TCPclient.tcpClient.Close();
             MainWindow.Sleep(50);
