@@ -528,6 +528,9 @@ namespace 上位机控制程序1
                             if (QuanJu.Basic1.LineMode == 5)
                             {
                                 DanteOut.Visibility = Visibility.Visible;
+                                // The flow "M" sync carries no Dante routing: each output's source is read.
+                                for (byte i = 0; i < 4; i++)
+                                    UDP.SendStruct(Struct_test.Gongneng.DanteSourceNum, Struct_test.Responsed.Read, i, Struct_test.in_out_flag.in_flag);
                             }
                             break;
                         }

@@ -122,6 +122,7 @@ namespace 上位机控制程序1
             Basic1.BasicDevice = device_Info;
             Basic1.ModeNumber = device_Info.ModeNumber;
             Basic1.DVN_Number = device_Info.DVN_Number;
+            Basic1.LineMode = device_Info.DVN_Number;//XC44的DVN值是线路模式：5 Dante，6 AES3
             Basic1.Device_VN = device_Info.V_num;
             Basic1.FlowNum = device_Info.FlowNum;
             Basic1.InputTDNum = device_Info.InputTD;

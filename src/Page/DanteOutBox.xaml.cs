@@ -12,12 +12,18 @@ namespace 上位机控制程序1.Page
         public DanteOutBox()
         {
             InitializeComponent();
-            // 通道列表要在 SourceNum 绑定生效之前填好
+            this.DataContext = this;
+        }
+
+        //打开设备后显示时列出该设备的输入通道，再按 SourceNum 选中
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            cb_source.Items.Clear();
             for (int i = 1; i <= QuanJu.Basic1.InputTDNum; i++)
             {
                 cb_source.Items.Add(TryFindResource("input") + " " + i);
             }
-            this.DataContext = this;
+            cb_source.GetBindingExpression(ComboBox.SelectedIndexProperty).UpdateTarget();
         }
 
         //绑定音源号

@@ -2265,6 +2265,12 @@ namespace 上位机控制程序1.ReceiveDatas
            else if (RD_CS.setSynData_DA8300(body))
            {
                modeNum = 0;
+               // The unit that syncs as DA8300 opens the 8-channel page (case 80 of setFlowChart1).
+               if (QuanJu.Basic1.ModeNumber != 80 && !Uesr.IsHasFlow())
+               {
+                   QuanJu.Basic1.ModeNumber = 80;
+                   MainWindow.cw.setCH();
+               }
            }
            else if (RD_Active.setSynData_DP_1(body))
            {

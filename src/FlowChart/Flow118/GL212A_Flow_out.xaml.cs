@@ -324,15 +324,17 @@ namespace 上位机控制程序1.FlowChart.Flow118
             bt_out3.SetBinding(ContentProperty, bt3);
             Binding bt4 = new Binding("outNames.Name4") { Source = quan, Mode = BindingMode.OneWay };
             bt_out4.SetBinding(ContentProperty, bt4);
-            //增益、静音、相位
+            //增益、静音、相位、噪声门开关
             Slider[] gains = { PL_gain1, PL_gain2, PL_gain3, PL_gain4 };
             CheckBox[] mutes = { out1_mute, out2_mute, out3_mute, out4_mute };
             CheckBox[] phases = { out1_Pr, out2_Pr, out3_Pr, out4_Pr };
+            CheckBox[] noises = { out1_noise, out2_noise, out3_noise, out4_noise };
             for (int i = 0; i < 4; i++)
             {
                 gains[i].SetBinding(Slider.ValueProperty, new Binding("ch_out" + (i + 1) + ".VolumeOut") { Source = quan, Mode = BindingMode.TwoWay, Delay = 50 });
                 mutes[i].SetBinding(CheckBox.IsCheckedProperty, new Binding("ch_out" + (i + 1) + ".muteOut") { Source = quan, Mode = BindingMode.TwoWay });
                 phases[i].SetBinding(CheckBox.IsCheckedProperty, new Binding("ch_out" + (i + 1) + ".Polarity") { Source = quan, Mode = BindingMode.TwoWay });
+                noises[i].SetBinding(CheckBox.IsCheckedProperty, new Binding("ch_out" + (i + 1) + ".NoiseSwitch") { Source = quan, Mode = BindingMode.TwoWay });
             }
         }
 

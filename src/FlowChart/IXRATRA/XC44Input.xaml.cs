@@ -125,6 +125,13 @@ namespace 上位机控制程序1.FlowChart.IXRATRA
             this.SMxing.TD_Input = this.TNums;
             this.SMxing.TD_Output = this.TNums;
             TongDaoShow();
+            // TongDaoShow trims only the two-input case: every row and output button past the unit's
+            // inputs is hidden here, so 1- and 3-input units show their own inputs and no more.
+            for (int i = TNums; i < 4; i++)
+            {
+                ((StackPanel)Sp1TD3.Parent).Children[i].Visibility = Visibility.Hidden;
+                ((StackPanel)Sp2TD3.Parent).Children[i].Visibility = Visibility.Hidden;
+            }
             this.source1.CollapsedSoureMute();
             this.source2.CollapsedSoureMute();
             this.source3.CollapsedSoureMute();
