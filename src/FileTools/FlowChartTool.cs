@@ -26,6 +26,17 @@ namespace 上位机控制程序1.FileTools
         }
 
         /// <summary>
+        /// 打开7段的输出EQ窗口 QuanJu.outputWindow（由 RD_All.Output_eq 和 RD_HS.setSync_M_One 填入）的第td个输出，td从0开始；返回true（输出流程图的 showOutEQ 用）
+        /// </summary>
+        public static bool ShowOutputEQ7(int td)
+        {
+            QuanJu.outputWindow.tabcontrol.SelectedIndex = td;
+            QuanJu.This_TONGDAO = (sbyte)td;
+            QuanJu.outputWindow.ShowDialog();
+            return true;
+        }
+
+        /// <summary>
         /// 在流程图下方加一部分(只有一页流程图的设备在输入下方放输出)
         /// </summary>
         public static void AddBelow(UserControl view, UIElement part)

@@ -11,7 +11,11 @@ namespace 上位机控制程序1.FlowChart.Flow118
     /// <summary>
     /// GALVEMEX 输出 (流程 I/J)
     /// </summary>
-    public class GALVEMEX_Flow_out : IXRATRA.IxratraOutput_117 { }
+    public class GALVEMEX_Flow_out : IXRATRA.IxratraOutput_117
+    {
+        //输出EQ由 RD_44.setSynData_GALVEMEX 填入7段窗口
+        protected override bool showOutEQ(int td) { return FileTools.FlowChartTool.ShowOutputEQ7(td); }
+    }
 
     /// <summary>
     /// GL212A 输入 (流程 n/q)
@@ -26,7 +30,11 @@ namespace 上位机控制程序1.FlowChart.Flow118
     /// <summary>
     /// DP-1 输出 (流程 r)
     /// </summary>
-    public class DP1_Flow_Out : GL212A_Flow_out { }
+    public class DP1_Flow_Out : GL212A_Flow_out
+    {
+        //输出EQ由 RD_Active.setSynData_DP_1 填入7段窗口
+        protected override bool showOutEQ(int td) { return FileTools.FlowChartTool.ShowOutputEQ7(td); }
+    }
 
     /// <summary>
     /// DD (流程 K) 只有一页流程图：输入，每个输入旁边是它的音源页(模拟/Dante)，下方是输出
@@ -39,7 +47,8 @@ namespace 上位机控制程序1.FlowChart.Flow118
             addSourePage(source2, QuanJu.CH2);
             addSourePage(source3, QuanJu.CH3);
             addSourePage(source4, QuanJu.CH4);
-            FileTools.FlowChartTool.AddBelow(this, new IXRATRA.IxratraOutput_117());
+            //输出为DK的输出块（RD_DK.setCHOut），输出EQ同DK
+            FileTools.FlowChartTool.AddBelow(this, new Device_DK_Output());
         }
 
         private void addSourePage(MyControls1.SoundSoureBox box, Variable.Channels ch)

@@ -11,7 +11,11 @@ namespace 上位机控制程序1.FlowChart
     /// <summary>
     /// 1进2出输出
     /// </summary>
-    public class CH1To2_output : Flow118.GL212A_Flow_out { }
+    public class CH1To2_output : Flow118.GL212A_Flow_out
+    {
+        //输出EQ由 RD_12 填入7段窗口
+        protected override bool showOutEQ(int td) { return FileTools.FlowChartTool.ShowOutputEQ7(td); }
+    }
 
     /// <summary>
     /// 1进3出输入 (ModeNumber 103, 流程 b)
@@ -21,7 +25,11 @@ namespace 上位机控制程序1.FlowChart
     /// <summary>
     /// 1进3出输出
     /// </summary>
-    public class CH1To3_output : Flow118.GL212A_Flow_out { }
+    public class CH1To3_output : Flow118.GL212A_Flow_out
+    {
+        //输出EQ由 RD_13 填入7段窗口
+        protected override bool showOutEQ(int td) { return FileTools.FlowChartTool.ShowOutputEQ7(td); }
+    }
 
     /// <summary>
     /// 2进3出输入 (ModeNumber 203, 流程 d)
@@ -31,7 +39,18 @@ namespace 上位机控制程序1.FlowChart
     /// <summary>
     /// 2进3出输出
     /// </summary>
-    public class CH2To3_output : Flow118.GL212A_Flow_out { }
+    public class CH2To3_output : Flow118.GL212A_Flow_out
+    {
+        //输出EQ由 RD_YW23 和 EQ_CH 的回复经 RD_All.Output23_eq 填入 QuanJu.outputWindow_YW
+        protected override bool showOutEQ(int td)
+        {
+            QuanJu.outputWindow_YW.tabcontrol.SelectedIndex = td;
+            QuanJu.This_TONGDAO = (sbyte)td;
+            QuanJu.outputWindow_YW.setTongdao();
+            QuanJu.outputWindow_YW.ShowDialog();
+            return true;
+        }
+    }
 
     /// <summary>
     /// 400/100 一体机输入 (ModeNumber 103 DVN 0, 流程 a)
@@ -51,7 +70,11 @@ namespace 上位机控制程序1.FlowChart
     /// <summary>
     /// 4进4出输出
     /// </summary>
-    public class CH4To4_output : IXRATRA.IxratraOutput_117 { }
+    public class CH4To4_output : IXRATRA.IxratraOutput_117
+    {
+        //输出EQ由 RD_44.setSync 填入7段窗口
+        protected override bool showOutEQ(int td) { return FileTools.FlowChartTool.ShowOutputEQ7(td); }
+    }
 
     /// <summary>
     /// 4进4出输入，版本115 (流程 B)
@@ -87,5 +110,9 @@ namespace 上位机控制程序1.FlowChart
     /// <summary>
     /// DK 输出 (流程 C)
     /// </summary>
-    public class Device_DK_Output : IXRATRA.IxratraOutput_117 { }
+    public class Device_DK_Output : IXRATRA.IxratraOutput_117
+    {
+        //输出EQ由 RD_DK.setCHOut 填入7段窗口
+        protected override bool showOutEQ(int td) { return FileTools.FlowChartTool.ShowOutputEQ7(td); }
+    }
 }

@@ -11,7 +11,11 @@ namespace 上位机控制程序1.FlowChart.HS
     /// <summary>
     /// ADK 整机输出 (流程 E)
     /// </summary>
-    public class Device_ADK_Output : IXRATRA.IxratraOutput_117 { }
+    public class Device_ADK_Output : IXRATRA.IxratraOutput_117
+    {
+        //输出EQ由 RD_DK.setADKSynData 填入7段窗口
+        protected override bool showOutEQ(int td) { return FileTools.FlowChartTool.ShowOutputEQ7(td); }
+    }
 
     /// <summary>
     /// 流程 g 的输入
@@ -26,7 +30,11 @@ namespace 上位机控制程序1.FlowChart.HS
     /// <summary>
     /// LT110C-A 输出 (流程 i)
     /// </summary>
-    public class LT110C_A_Output : Flow118.GL212A_Flow_out { }
+    public class LT110C_A_Output : Flow118.GL212A_Flow_out
+    {
+        //输出EQ由 RD_Active.setSynData_LT110C_A 填入7段窗口
+        protected override bool showOutEQ(int td) { return FileTools.FlowChartTool.ShowOutputEQ7(td); }
+    }
 
     /// <summary>
     /// AT1800D 输入 (流程 l)
@@ -36,7 +44,11 @@ namespace 上位机控制程序1.FlowChart.HS
     /// <summary>
     /// AT1800D 输出 (流程 l)
     /// </summary>
-    public class AT1800D_Output : Flow118.GL212A_Flow_out { }
+    public class AT1800D_Output : Flow118.GL212A_Flow_out
+    {
+        //输出EQ由 RD_Active.setSynData_AT1800D 填入7段窗口
+        protected override bool showOutEQ(int td) { return FileTools.FlowChartTool.ShowOutputEQ7(td); }
+    }
 
     /// <summary>
     /// Q12F 输入 (流程 m)
@@ -46,7 +58,11 @@ namespace 上位机控制程序1.FlowChart.HS
     /// <summary>
     /// Q12F 输出 (流程 m)
     /// </summary>
-    public class Q12F_Output : Flow118.GL212A_Flow_out { }
+    public class Q12F_Output : Flow118.GL212A_Flow_out
+    {
+        //输出EQ由 RD_Active.setSynData_Q12F 填入7段窗口
+        protected override bool showOutEQ(int td) { return FileTools.FlowChartTool.ShowOutputEQ7(td); }
+    }
 
     /// <summary>
     /// M_One 输入 (流程 j)：音源1(模拟)和音源2(HS)各有音量和静音，分别在通道1和通道2

@@ -56,6 +56,7 @@ namespace 上位机控制程序1.FlowChart.Flow118
                     fir1.ShowDialog();
                     break;
                 case "out1_EQ":
+                    if (showOutEQ(0)) { break; }
                     QuanJu.outputWindow10.T_name.SetResourceReference(TextBlock.TextProperty, "out1");
                     QuanJu.outputWindow10.tabcontrol.SelectedIndex = 0;
                     // Only output 1 reloads its tab before the shared window opens. The other
@@ -79,6 +80,7 @@ namespace 上位机控制程序1.FlowChart.Flow118
                     fir2.ShowDialog();
                     break;
                 case "out2_EQ":
+                    if (showOutEQ(1)) { break; }
                     QuanJu.outputWindow10.T_name.SetResourceReference(TextBlock.TextProperty, "out2");
                     QuanJu.outputWindow10.tabcontrol.SelectedIndex = 1;
                     QuanJu.This_TONGDAO = 1;
@@ -95,6 +97,7 @@ namespace 上位机控制程序1.FlowChart.Flow118
                     fir3.ShowDialog();
                     break;
                 case "out3_EQ":
+                    if (showOutEQ(2)) { break; }
                     QuanJu.outputWindow10.T_name.SetResourceReference(TextBlock.TextProperty, "out3");
                     QuanJu.outputWindow10.tabcontrol.SelectedIndex = 2;
                     QuanJu.This_TONGDAO = 2;
@@ -111,6 +114,7 @@ namespace 上位机控制程序1.FlowChart.Flow118
                     fir4.ShowDialog();
                     break;
                 case "out4_EQ":
+                    if (showOutEQ(3)) { break; }
                     QuanJu.outputWindow10.T_name.SetResourceReference(TextBlock.TextProperty, "out4");
                     QuanJu.outputWindow10.tabcontrol.SelectedIndex = 3;
                     QuanJu.This_TONGDAO = 3;
@@ -125,6 +129,15 @@ namespace 上位机控制程序1.FlowChart.Flow118
                     break;
             }
 
+        }
+
+        /// <summary>
+        /// 打开输出EQ窗口，td从0开始。返回false时打开10段的 QuanJu.outputWindow10（由 RD_All.Output10_eq 填入）；
+        /// 输出EQ由别的窗口接收的机型在子类中打开那个窗口并返回true
+        /// </summary>
+        protected virtual bool showOutEQ(int td)
+        {
+            return false;
         }
 
         private void gain_MouseWheel(object sender, MouseWheelEventArgs e)

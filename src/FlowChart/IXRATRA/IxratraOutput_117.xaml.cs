@@ -72,6 +72,7 @@ namespace 上位机控制程序1.FlowChart.IXRATRA
                     fir.ShowDialog();
                     break;
                 case "out1_EQ":
+                    if (showOutEQ(0)) { break; }
                     // The channel index is stored in This_TONGDAO before setTongdao and ShowDialog
                     // so the shared output window opens on the right channel.
                     QuanJu.outputWindow10.T_name.SetResourceReference(TextBlock.TextProperty, "out1");
@@ -100,6 +101,7 @@ namespace 上位机控制程序1.FlowChart.IXRATRA
                     fir1.ShowDialog();
                     break;
                 case "out2_EQ":
+                    if (showOutEQ(1)) { break; }
                     QuanJu.outputWindow10.T_name.SetResourceReference(TextBlock.TextProperty, "out2");
                     QuanJu.outputWindow10.tabcontrol.SelectedIndex = 1;
 
@@ -123,6 +125,7 @@ namespace 上位机控制程序1.FlowChart.IXRATRA
                     fir2.ShowDialog();
                     break;
                 case "out3_EQ":
+                    if (showOutEQ(2)) { break; }
                     QuanJu.outputWindow10.T_name.SetResourceReference(TextBlock.TextProperty, "out3");
                     QuanJu.outputWindow10.tabcontrol.SelectedIndex = 2;
 
@@ -146,6 +149,7 @@ namespace 上位机控制程序1.FlowChart.IXRATRA
                     fir3.ShowDialog();
                     break;
                 case "out4_EQ":
+                    if (showOutEQ(3)) { break; }
                     QuanJu.outputWindow10.T_name.SetResourceReference(TextBlock.TextProperty, "out4");
                     QuanJu.outputWindow10.tabcontrol.SelectedIndex = 3;
 
@@ -166,6 +170,14 @@ namespace 上位机控制程序1.FlowChart.IXRATRA
                 default:
                     break;
             }
+        }
+        /// <summary>
+        /// 打开输出EQ窗口，td从0开始。返回false时打开10段的 QuanJu.outputWindow10（由 RD_All.Output10_eq 填入）；
+        /// 输出EQ由别的窗口接收的机型在子类中打开那个窗口并返回true
+        /// </summary>
+        protected virtual bool showOutEQ(int td)
+        {
+            return false;
         }
         #region Slider配置
         /// <summary>
