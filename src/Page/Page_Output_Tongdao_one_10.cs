@@ -1,5 +1,4 @@
 using System.Windows;
-using 上位机控制程序1.ReceiveDatas;
 
 namespace 上位机控制程序1.Page
 {
@@ -8,10 +7,6 @@ namespace 上位机控制程序1.Page
     /// </summary>
     public class Page_Output_Tongdao_one_10 : Page_Output_Tongdao_one
     {
-        /// <summary>
-        /// 演示模式下是否已填入演示数据
-        /// </summary>
-        private bool isDemoData = false;
         public static readonly DependencyProperty MuteProperty = DependencyProperty.Register("Mute", typeof(bool), typeof(Page_Output_Tongdao_one_10), new PropertyMetadata(false, MutePropertyChanged));
         public bool Mute
         {
@@ -32,16 +27,11 @@ namespace 上位机控制程序1.Page
             H.Set_Type(segment);
         }
         /// <summary>
-        /// 刷新当前通道；演示模式第一次显示时填入演示数据
+        /// 刷新该页的通道
         /// </summary>
         public void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
             H.UserControl_Loaded(sender, e);
-            if (QuanJu.TestFalge && !isDemoData)
-            {
-                isDemoData = true;
-                RD_All.Output10_eq(DemoData.getOutput10_eq(H.TD), (byte)H.TD);
-            }
         }
     }
 }
