@@ -21,9 +21,12 @@ namespace 上位机控制程序1.MyWindows1
         {
             InitializeComponent();
             this.in_out = in_out;
-            foreach (Page_Input_Tongdao_one page in getPages())
+            Page_Input_Tongdao_one[] pages = getPages();
+            for (int i = 0; i < pages.Length; i++)
             {
-                page.in_out = in_out;
+                pages[i].in_out = in_out;
+                //标签页序号即通道号
+                pages[i].TD = i;
             }
         }
         private Page_Input_Tongdao_one[] getPages()

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
+using 上位机控制程序1.Page;
 
 namespace 上位机控制程序1.MyWindows1
 {
@@ -12,6 +13,12 @@ namespace 上位机控制程序1.MyWindows1
         public EQWindow_Output_TongDao()
         {
             InitializeComponent();
+            //标签页序号即通道号
+            Page_Output_Tongdao_one[] pages = { out_tongdao1, out_tongdao2, out_tongdao3, out_tongdao4, out_tongdao5, out_tongdao6, out_tongdao7, out_tongdao8 };
+            for (int i = 0; i < pages.Length; i++)
+            {
+                pages[i].H.TD = i;
+            }
         }
         /// <summary>
         /// 显示时按设备的输出通道数显示标签页

@@ -52,6 +52,12 @@ namespace 上位机控制程序1.MyWindows1
             }
             this.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterScreen;
             this.DataContext = this.quanju;
+            //标签页序号即通道号
+            Page_Output_Tongdao_one_10[] pages = { out_tongdao1, out_tongdao2, out_tongdao3, out_tongdao4, out_tongdao5, out_tongdao6, out_tongdao7, out_tongdao8 };
+            for (int i = 0; i < pages.Length; i++)
+            {
+                pages[i].H.TD = i;
+            }
 
         }
 

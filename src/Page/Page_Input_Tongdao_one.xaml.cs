@@ -23,7 +23,7 @@ namespace 上位机控制程序1.Page
         /// </summary>
         public int senddata_flag = 0;
         /// <summary>
-        /// 通道，从0开始，显示时取QuanJu.This_TONGDAO
+        /// 通道，从0开始，为所在标签页的序号（EQ窗口创建时填写）
         /// </summary>
         public int TD = 0;
         /// <summary>
@@ -116,11 +116,10 @@ namespace 上位机控制程序1.Page
         #endregion
 
         /// <summary>
-        /// 显示时取当前通道，刷新各段，并向设备读取该通道的EQ（回复由RD_All填入）
+        /// 显示时刷新各段，并向设备读取该通道的EQ（回复由RD_All填入）
         /// </summary>
         public void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            TD = QuanJu.This_TONGDAO;
             Init_Type();
             for (int i = 0; i < thumbs.Length; i++)
             {
