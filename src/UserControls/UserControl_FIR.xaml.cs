@@ -45,7 +45,7 @@ namespace 上位机控制程序1.UserControls
         }
         private void Ck_bypass_Click(object sender, RoutedEventArgs e)
         {
-
+            ch_in.fir_Bypass = (bool)Ck_bypass.IsChecked;
         }
         private void CheckBox_Checked(object sender, RoutedEventArgs e)
         {
