@@ -660,6 +660,7 @@ namespace 上位机控制程序1.MyWindows1
                 Struct_test.structHeader header = new Struct_test.structHeader();
 
                 header.chx = (byte)TC_Limiter.SelectedIndex;
+                header.in_out_flag = 1;
                 header.Status_code = 2;
 
                 // The whole window is disabled while polling, so no other copy, paste or tab
