@@ -914,6 +914,7 @@ namespace 上位机控制程序1
             quanju1.Basic.ScenarioModeName = "---";
             quanju1.saveNames.RestSaveNames();
             QuanJu.ResetInputState();//清除输入相关的状态
+            sPowerPage1.isChange = false;//下一台设备的功率分配页重新读取
             foreach (Window window in Application.Current.Windows)
             {
                 if (window != this && !"AB Control".Equals(window.Title) && !"DesignerWindow".Equals(window.Title))
@@ -1214,14 +1215,15 @@ namespace 上位机控制程序1
         private void SavePowerAllocation()
         {
 
-            // The prompt appears only when the page reports changes. Declining leaves those
-            // changes unsaved in the page.
+            // The prompt appears only when the page reports changes. Declining drops those
+            // changes, so the page reads the unit again when it is next shown.
             if (sPowerPage1 != null && sPowerPage1.getIsChange())
             {
                 if (MainWindow.Show_isokWindow((string)this.FindResource("Tip_SavePowerAllocation")))
                 {
                     sPowerPage1.bt_saveClick(null, null);
                 }
+                sPowerPage1.isChange = false;
             }
         }
     }

@@ -14,7 +14,7 @@ namespace 上位机控制程序1.Mypages
         /// <summary>
         /// 界面上改过而还没保存
         /// </summary>
-        bool isChange = false;
+        public bool isChange = false;
         public SmartPowerPage()
         {
             InitializeComponent();
