@@ -18,10 +18,11 @@ namespace 上位机控制程序1.Mypages
         }
 
         /// <summary>
-        /// 场景个数
+        /// 场景个数：设备回复的个数，还没有回复时按流程
         /// </summary>
         private int getPresetNum()
         {
+            if (QuanJu.SaveNames.Num > 0) return QuanJu.SaveNames.Num;
             return Uesr.IsPreset40() ? 40 : 16;
         }
 

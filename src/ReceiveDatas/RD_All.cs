@@ -2697,6 +2697,7 @@ namespace 上位机控制程序1.ReceiveDatas
         {
             return;
         }
+        QuanJu.SaveNames.Num = names.Length;
         for (int i = 0; i < names.Length; i++)
 		{
              // Names are decoded with the system default code page, and the trailing NUL padding

@@ -58,6 +58,7 @@ namespace 上位机控制程序1.Variable
         {
             public event PropertyChangedEventHandler PropertyChanged;
             public string[] Names { get; } = new string[40];
+            public int Num { get; set; }//设备回复的场景个数(16、24或40)，0为还没有回复
             public SaveNames()
             {
                 RestSaveNames();
@@ -72,6 +73,7 @@ namespace 上位机控制程序1.Variable
             {
                 for (int i = 0; i < Names.Length; i++)
                     Names[i] = "";
+                Num = 0;
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Names"));
             }
         }
