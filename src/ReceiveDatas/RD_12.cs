@@ -4,7 +4,7 @@ using 上位机控制程序1.Variable;
 namespace 上位机控制程序1.ReceiveDatas
 {
     /// <summary>
-    /// 1进1或2出、2进2出机型（ModeNumber 101/102）的同步数据和心跳。老款1进2出的输入和静音、限幅由 RD_All 写入 QuanJu.CH1To2s
+    /// 1进1或2出、2进2出机型（ModeNumber 101/102）的同步数据和心跳。老款1进2出的输入和静音、限幅由 RD_All 写入 QuanJu.CH1To2s，转到界面绑定的 CH1 和 CH_out1、CH_out2
     /// </summary>
     class RD_12
     {

@@ -6,7 +6,7 @@ using 上位机控制程序1.Variable;
 namespace 上位机控制程序1.ReceiveDatas
 {
     /// <summary>
-    /// Q12D(400_100)和Q12F的同步数据和心跳。Q12D时 RD_All 把输入序号0~7的音量、静音写入 QuanJu.CH400_100s
+    /// Q12D(400_100)和Q12F的同步数据和心跳。Q12D时 RD_All 把输入序号0~7的音量、静音写入 QuanJu.CH400_100s，转到界面绑定的 CH1~CH8
     /// </summary>
     class RD_Q12D
     {

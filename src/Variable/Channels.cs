@@ -46,8 +46,6 @@ namespace 上位机控制程序1.Variable
             DependencyProperty.Register("SignalAutoType", typeof(int), typeof(Channels), new PropertyMetadata(0));
         public static readonly DependencyProperty AnalogTypeProperty =
             DependencyProperty.Register("AnalogType", typeof(int), typeof(Channels), new PropertyMetadata(0, new PropertyChangedCallback(IntPropertyChanged)));
-        public static readonly DependencyProperty SignalInputProperty =
-            DependencyProperty.Register("SignalInput", typeof(int), typeof(Channels), new PropertyMetadata(0));
         public static readonly DependencyProperty SignalValueProperty =
             DependencyProperty.Register("SignalValue", typeof(double), typeof(Channels), new PropertyMetadata(0.0));
         public static readonly DependencyProperty SignalStateProperty =
@@ -142,9 +140,9 @@ namespace 上位机控制程序1.Variable
         }
         public int SignalInput
         {
-            //音源
-            get { return (int)GetValue(SignalInputProperty); }
-            set { SetValue(SignalInputProperty, value); }
+            //音源，设备的音源即音源选择绑定的信号类型
+            get { return SignalType; }
+            set { SignalType = value; }
         }
         public double SignalValue
         {

@@ -119,56 +119,68 @@ namespace 上位机控制程序1.Variable
             }
         }
         /// <summary>
-        /// 老款1进2出机型（高音、低音两路输出）
+        /// 老款1进2出机型（高音、低音两路输出）：转到界面绑定的 CH1 和 CH_out1（高音）、CH_out2（低音）
         /// </summary>
         public class CH1To2
         {
-            public int SignalInput;
-            public int GainInput;
-            public double VolumeInput;
-            public double DelayInput;
-            public bool muteInput;
-            public bool HighMute;
-            public bool BassMute;
-            //高音限幅
-            public double HighClip;
-            public double HighClip_KeepTime;
-            public double HighClip_endTime;
-            public bool High_peakPass;
-            public double peak1_max;
-            public double HighPowerlimit;
-            public double HighPowerlimit_StartTime;
-            public double HighPowerlimit_endTime;
-            public bool High_RMSPass;
-            public bool HighRMS_Auto;
-            public double RMS1_max;
+            public int SignalInput { get { return QuanJu.CH1.SignalType; } set { QuanJu.CH1.SignalType = value; } }
+            public int GainInput { get { return QuanJu.CH1.GainInput; } set { QuanJu.CH1.GainInput = value; } }
+            public double VolumeInput { get { return QuanJu.CH1.VolumeInput; } set { QuanJu.CH1.VolumeInput = value; } }
+            public double DelayInput { get { return QuanJu.CH1.DelayInput; } set { QuanJu.CH1.DelayInput = value; } }
+            public bool muteInput { get { return QuanJu.CH1.muteInput; } set { QuanJu.CH1.muteInput = value; } }
+            public bool HighMute { get { return QuanJu.CH_out1.muteOut; } set { QuanJu.CH_out1.muteOut = value; } }
+            public bool BassMute { get { return QuanJu.CH_out2.muteOut; } set { QuanJu.CH_out2.muteOut = value; } }
+            //高音限幅，最大值按 RD_44.setLimiter_max 的规则写入
+            public double HighClip { get { return QuanJu.CH_out1.Peak_Value; } set { QuanJu.CH_out1.Peak_Value = value; } }
+            public double HighClip_KeepTime { get { return QuanJu.CH_out1.Peak_KeepTime; } set { QuanJu.CH_out1.Peak_KeepTime = value; } }
+            public double HighClip_endTime { get { return QuanJu.CH_out1.Peak_endTime; } set { QuanJu.CH_out1.Peak_endTime = value; } }
+            public bool High_peakPass { get { return QuanJu.CH_out1.Peak_Bypass; } set { QuanJu.CH_out1.Peak_Bypass = value; } }
+            public double peak1_max { get { return QuanJu.CH_out1.peak_max; } set { ReceiveDatas.RD_44.setLimiter_max(0, (float)value, 0); } }
+            public double HighPowerlimit { get { return QuanJu.CH_out1.RMS_Value; } set { QuanJu.CH_out1.RMS_Value = value; } }
+            public double HighPowerlimit_StartTime { get { return QuanJu.CH_out1.RMS_StartTime; } set { QuanJu.CH_out1.RMS_StartTime = value; } }
+            public double HighPowerlimit_endTime { get { return QuanJu.CH_out1.RMS_endTime; } set { QuanJu.CH_out1.RMS_endTime = value; } }
+            public bool High_RMSPass { get { return QuanJu.CH_out1.RMS_Bypass; } set { QuanJu.CH_out1.RMS_Bypass = value; } }
+            public bool HighRMS_Auto { get { return QuanJu.CH_out1.RMS_Auto; } set { QuanJu.CH_out1.RMS_Auto = value; } }
+            public double RMS1_max { get { return QuanJu.CH_out1.RMS_max; } set { ReceiveDatas.RD_44.setLimiter_max((float)value, 0, 0); } }
             //低音限幅
-            public double BassClip;
-            public double BassClip_KeepTime;
-            public double BassClip_endTime;
-            public bool Bass_peakPass;
-            public double peak2_max;
-            public double BassPowerlimit;
-            public double BassPowerlimit_StartTime;
-            public double BassPowerlimit_endTime;
-            public bool Bass_RMSPass;
-            public bool BassRMS_Auto;
-            public double RMS2_max;
+            public double BassClip { get { return QuanJu.CH_out2.Peak_Value; } set { QuanJu.CH_out2.Peak_Value = value; } }
+            public double BassClip_KeepTime { get { return QuanJu.CH_out2.Peak_KeepTime; } set { QuanJu.CH_out2.Peak_KeepTime = value; } }
+            public double BassClip_endTime { get { return QuanJu.CH_out2.Peak_endTime; } set { QuanJu.CH_out2.Peak_endTime = value; } }
+            public bool Bass_peakPass { get { return QuanJu.CH_out2.Peak_Bypass; } set { QuanJu.CH_out2.Peak_Bypass = value; } }
+            public double peak2_max { get { return QuanJu.CH_out2.peak_max; } set { ReceiveDatas.RD_44.setLimiter_max(0, (float)value, 1); } }
+            public double BassPowerlimit { get { return QuanJu.CH_out2.RMS_Value; } set { QuanJu.CH_out2.RMS_Value = value; } }
+            public double BassPowerlimit_StartTime { get { return QuanJu.CH_out2.RMS_StartTime; } set { QuanJu.CH_out2.RMS_StartTime = value; } }
+            public double BassPowerlimit_endTime { get { return QuanJu.CH_out2.RMS_endTime; } set { QuanJu.CH_out2.RMS_endTime = value; } }
+            public bool Bass_RMSPass { get { return QuanJu.CH_out2.RMS_Bypass; } set { QuanJu.CH_out2.RMS_Bypass = value; } }
+            public bool BassRMS_Auto { get { return QuanJu.CH_out2.RMS_Auto; } set { QuanJu.CH_out2.RMS_Auto = value; } }
+            public double RMS2_max { get { return QuanJu.CH_out2.RMS_max; } set { ReceiveDatas.RD_44.setLimiter_max((float)value, 0, 1); } }
         }
         /// <summary>
-        /// Q12D(400_100)机型：总输出和7路音量、静音，反馈抑制和混响延时
+        /// Q12D(400_100)机型：总输出和7路音量、静音按设备的输入序号0~7转到 CH1~CH8，两个混响延时转到 CH1、CH2，信号类型转到 CH1；反馈抑制没有界面显示
         /// </summary>
         public class CH400_100
         {
-            public int SignalType;
+            public int SignalType { get { return QuanJu.CH1.SignalType; } set { QuanJu.CH1.SignalType = value; } }
             public int FeedBack;
             public bool FeedBack_ByPass;
-            public double VolumeOut;
-            public bool muteOut;
-            public double Volume1, Volume2, Volume3, Volume4, Volume5, Volume6, Volume7;
-            public bool mute1, mute2, mute3, mute4, mute5, mute6, mute7;
-            public double Reverb_delay1;
-            public double Reverb_delay2;
+            public double VolumeOut { get { return QuanJu.CH1.VolumeInput; } set { QuanJu.CH1.VolumeInput = value; } }
+            public bool muteOut { get { return QuanJu.CH1.muteInput; } set { QuanJu.CH1.muteInput = value; } }
+            public double Volume1 { get { return QuanJu.CH2.VolumeInput; } set { QuanJu.CH2.VolumeInput = value; } }
+            public double Volume2 { get { return QuanJu.CH3.VolumeInput; } set { QuanJu.CH3.VolumeInput = value; } }
+            public double Volume3 { get { return QuanJu.CH4.VolumeInput; } set { QuanJu.CH4.VolumeInput = value; } }
+            public double Volume4 { get { return QuanJu.CH5.VolumeInput; } set { QuanJu.CH5.VolumeInput = value; } }
+            public double Volume5 { get { return QuanJu.CH6.VolumeInput; } set { QuanJu.CH6.VolumeInput = value; } }
+            public double Volume6 { get { return QuanJu.CH7.VolumeInput; } set { QuanJu.CH7.VolumeInput = value; } }
+            public double Volume7 { get { return QuanJu.CH8.VolumeInput; } set { QuanJu.CH8.VolumeInput = value; } }
+            public bool mute1 { get { return QuanJu.CH2.muteInput; } set { QuanJu.CH2.muteInput = value; } }
+            public bool mute2 { get { return QuanJu.CH3.muteInput; } set { QuanJu.CH3.muteInput = value; } }
+            public bool mute3 { get { return QuanJu.CH4.muteInput; } set { QuanJu.CH4.muteInput = value; } }
+            public bool mute4 { get { return QuanJu.CH5.muteInput; } set { QuanJu.CH5.muteInput = value; } }
+            public bool mute5 { get { return QuanJu.CH6.muteInput; } set { QuanJu.CH6.muteInput = value; } }
+            public bool mute6 { get { return QuanJu.CH7.muteInput; } set { QuanJu.CH7.muteInput = value; } }
+            public bool mute7 { get { return QuanJu.CH8.muteInput; } set { QuanJu.CH8.muteInput = value; } }
+            public double Reverb_delay1 { get { return QuanJu.CH1.DelayInput; } set { QuanJu.CH1.DelayInput = value; } }
+            public double Reverb_delay2 { get { return QuanJu.CH2.DelayInput; } set { QuanJu.CH2.DelayInput = value; } }
         }
     }
 }
