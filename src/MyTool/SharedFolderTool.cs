@@ -81,7 +81,8 @@ namespace 上位机控制程序1.MyTool
                 }
                 else
                 {
-                    throw new Exception(errormsg);
+                    //连接失败返回false，由调用处重试
+                    Console.WriteLine(errormsg);
                 }
             }
             catch (Exception ex)
@@ -109,23 +110,31 @@ namespace 上位机控制程序1.MyTool
                     if (NextFile.Name.EndsWith(AppName))
                     {
                         FileStream FileStreamIn = NextFile.OpenRead();
-                        string newComingFilePath = Environment.CurrentDirectory + newFolderName;
-                        if (Directory.Exists(newComingFilePath) == false)
+                        FileStream FileStreamOut = null;
+                        try
                         {
-                            //如果路径为空的  创建路径 
-                            Directory.CreateDirectory(newComingFilePath);
+                            string newComingFilePath = Environment.CurrentDirectory + newFolderName;
+                            if (Directory.Exists(newComingFilePath) == false)
+                            {
+                                //如果路径为空的  创建路径 
+                                Directory.CreateDirectory(newComingFilePath);
+                            }
+                            FileStreamOut = new FileStream(newComingFilePath + "\\" + NextFile.Name, FileMode.Create);
+                            byte[] buffer = new byte[FileStreamIn.Length];
+                            int writeRow;
+                            while ((writeRow = FileStreamIn.Read(buffer, 0, buffer.Length)) > 0)
+                            {
+                                FileStreamOut.Write(buffer, 0, writeRow);
+                            }
+                            FileStreamIn.Flush();
+                            FileStreamOut.Flush();
                         }
-                        FileStream FileStreamOut = new FileStream(newComingFilePath + "\\" + NextFile.Name, FileMode.Create);
-                        byte[] buffer = new byte[FileStreamIn.Length];
-                        int writeRow;
-                        while ((writeRow = FileStreamIn.Read(buffer, 0, buffer.Length)) > 0)
+                        finally
                         {
-                            FileStreamOut.Write(buffer, 0, writeRow);
+                            //出错时也关闭文件，不留下被锁定的文件
+                            FileStreamIn.Close();
+                            FileStreamOut?.Close();
                         }
-                        FileStreamIn.Flush();
-                        FileStreamOut.Flush();
-                        FileStreamIn.Close();
-                        FileStreamOut.Close();
                         isget = true;
                         break;
                     }

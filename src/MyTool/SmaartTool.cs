@@ -87,11 +87,14 @@ namespace 上位机控制程序1.MyTool
                     locatePoint = new IPEndPoint(locateip, locateport);
                     try
                     {
+                        udpClient?.Close();
                         udpClient = new UdpClient(locatePoint);
                     }
                     catch (SocketException)
                     {
                         Console.WriteLine("端口被占用");
+                        //应答经TCP连到监听端口，广播可从任一空闲端口发出
+                        udpClient = new UdpClient(new IPEndPoint(locateip, 0));
                     }
                 }
             }
@@ -103,13 +106,21 @@ namespace 上位机控制程序1.MyTool
         //搜索局域网中可连接的Monitior的IP
         public void SearchIPList(ComboBox combo)
         {
-            newremoteIPs.Clear();
-            newremotePorts.Clear();
+            lock (newremoteIPs)
+            {
+                newremoteIPs.Clear();
+                newremotePorts.Clear();
+            }
             udpClient.Send(buffer1, buffer1.Length, remotePoint);
             try
             {
-                listenerThread = new Thread(new ParameterizedThreadStart(StartListening));
-                listenerThread.Start(combo);//将参数传递给子线程
+                //监听线程只开一个，后台运行，随程序退出
+                if (listenerThread == null || !listenerThread.IsAlive)
+                {
+                    listenerThread = new Thread(new ParameterizedThreadStart(StartListening));
+                    listenerThread.IsBackground = true;
+                    listenerThread.Start(combo);//将参数传递给子线程
+                }
             }
             catch (Exception ee)
             {
@@ -205,18 +216,16 @@ namespace 上位机控制程序1.MyTool
                 request1 = PacketSizeString(request1);
                 dataToSend = HexStringToBytes(request1);
                 stream.Write(dataToSend, 0, dataToSend.Length);
-                getdata = new byte[1024];
-                stream.Read(getdata, 0, getdata.Length);
+                getdata = ReadPacket();
 
                 string request0 = "6d61644120000000010000000100000002000000670000000000000020000000547970653a310a00";
                 request0 = PacketSizeString(request0);
                 dataToSend = HexStringToBytes(request0);
                 stream.Write(dataToSend, 0, dataToSend.Length);
-                getdata = new byte[1024];
-                stream.Read(getdata, 0, getdata.Length);
+                getdata = ReadPacket();
 
                 string getTimeStamp = BytesToHexString(getdata);
-                string StampRequest = getTimeStamp.Substring(64, getTimeStamp.LastIndexOf("0A") - 62);
+                string StampRequest = getTimeStamp.Substring(64, Array.LastIndexOf(getdata, (byte)0x0A) * 2 - 62);
                 string request2 = "6d61644132000000"+ //length:开头和结尾之间的数据字节数:0x32=~50(50-8-1)
                                   "01000000"+
                                   "01000000"+
@@ -230,11 +239,12 @@ namespace 上位机控制程序1.MyTool
                 request2 = PacketSizeString(request2);
                 dataToSend = HexStringToBytes(request2);
                 stream.Write(dataToSend, 0, dataToSend.Length);
-                getdata = new byte[1024];
-                stream.Read(getdata, 0, getdata.Length);
+                getdata = ReadPacket();
 
                 getTimeStamp = BytesToHexString(getdata);
-                string Meas1 = getTimeStamp.Substring(getTimeStamp.IndexOf("22", 64) + 2, getTimeStamp.IndexOf("22", getTimeStamp.IndexOf("22", 64) + 1) - getTimeStamp.IndexOf("22", 64) - 2);
+                //按字节找引号（0x22），十六进制串中的位置是字节位置的2倍
+                int quote = Array.IndexOf(getdata, (byte)0x22, 32) * 2;
+                string Meas1 = getTimeStamp.Substring(quote + 2, Array.IndexOf(getdata, (byte)0x22, quote / 2 + 1) * 2 - quote - 2);
 
                 string request11 = "6d61644139000000"+
                                    "01000000"+
@@ -251,8 +261,7 @@ namespace 上位机控制程序1.MyTool
                 request11 = PacketSizeString(request11);
                 dataToSend = HexStringToBytes(request11);
                 stream.Write(dataToSend, 0, dataToSend.Length);
-                getdata = new byte[15000];
-                stream.Read(getdata, 0, getdata.Length);
+                getdata = ReadPacket();
                 getTimeStamp = BytesToHexString(getdata);
 
                 string request = "6d61644129000000"+
@@ -285,6 +294,7 @@ namespace 上位机控制程序1.MyTool
             }
             catch (Exception ee)
             {
+                client2?.Close();
                 Console.WriteLine("ConnectSmaart:"+ ee.ToString());
                 return;
             }
@@ -298,6 +308,7 @@ namespace 上位机控制程序1.MyTool
             try
             {
                 DataWhileflag = false;
+                client2?.Close();
                 App.Current.Dispatcher.Invoke((Action)(() =>{
                     this.polyline.Visibility = Visibility.Collapsed;this.polyline_phase.Visibility = Visibility.Collapsed;
                 })); 
@@ -312,13 +323,13 @@ namespace 上位机控制程序1.MyTool
         //不停地收发数据 
         void DataWhile()
         {
-            while (DataWhileflag)
+            //重新连接后由新线程收发，旧线程退出
+            while (DataWhileflag && whileThread == Thread.CurrentThread)
             {
                 try
                 {
                     stream.Write(dataToSend, 0, dataToSend.Length);
-                    getdata = new byte[15000];
-                    stream.Read(getdata, 0, getdata.Length);
+                    getdata = ReadPacket();
 
                     getDataforSmaartClass(getdata);
 
@@ -372,6 +383,25 @@ namespace 上位机控制程序1.MyTool
             }
         }
 
+        //读取一个完整的响应包：先读8字节包头，再按包头中的packetsize（不含包头）读完其余部分
+        byte[] ReadPacket()
+        {
+            byte[] data = ReadBytes(new byte[8], 0);
+            byte[] packet = new byte[8 + BitConverter.ToInt32(data, 4)];
+            data.CopyTo(packet, 0);
+            return ReadBytes(packet, 8);
+        }
+        byte[] ReadBytes(byte[] data, int offset)
+        {
+            while (offset < data.Length)
+            {
+                int count = stream.Read(data, offset, data.Length - offset);
+                if (count <= 0) throw new System.IO.EndOfStreamException();
+                offset += count;
+            }
+            return data;
+        }
+
         //拼接字节数组
         public static byte[] addBytes(byte[] data1, byte[] data2)
         {
@@ -408,6 +438,7 @@ namespace 上位机控制程序1.MyTool
                 int count = netstream.Read(bytes, 0, bytes.Length);
                 if (count == 0)
                 {
+                    listenerclient.Close();
                     return;
                 }
                 string preMsg = Encoding.ASCII.GetString(bytes, 0, count);
@@ -422,17 +453,24 @@ namespace 上位机控制程序1.MyTool
                     }
                     int xxx = BitConverter.ToInt32(ints1, 0);
                     newport = BitConverter.ToInt32(ints2, 0);
-                    newremotePorts.Add(newport);
                     if (listenerclient.Client.RemoteEndPoint is IPEndPoint remoteIpEp)
                     {
                         string ip = remoteIpEp.Address.ToString();
-                        newremoteIPs.Add(ip);
+                        List<string> IPs;
+                        lock (newremoteIPs)
+                        {
+                            newremotePorts.Add(newport);
+                            newremoteIPs.Add(ip);
+                            IPs = newremoteIPs.ToList();
+                        }
+                        //每次给下拉框一个新的列表，下拉框才会显示新加的地址
                         Application.Current.Dispatcher.Invoke((Action)(() =>
                         {
-                            combo.ItemsSource = newremoteIPs;
+                            combo.ItemsSource = IPs;
                         }));
                     }
                 }
+                listenerclient.Close();
             }
         }
 

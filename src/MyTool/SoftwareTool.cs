@@ -166,15 +166,18 @@ namespace 上位机控制程序1.MyTool
         {
             var webRequest = (System.Net.HttpWebRequest)System.Net.WebRequest.Create("http://203.0.113.10/Android_App/255/app-release.apk");
             webRequest.Method = "GET";//设置Web 访问的方法 post get
-            var webResponse = webRequest.GetResponse();
-            var s = webResponse.GetResponseStream();
-            var buffer = new Byte[webResponse.ContentLength];
-            int offset = 0;
-            while (offset < buffer.Length)
+            Byte[] buffer;
+            using (var webResponse = webRequest.GetResponse())
+            using (var s = webResponse.GetResponseStream())
             {
-                int read = s.Read(buffer, offset, buffer.Length - offset);
-                if (read <= 0) break;
-                offset += read;
+                buffer = new Byte[webResponse.ContentLength];
+                int offset = 0;
+                while (offset < buffer.Length)
+                {
+                    int read = s.Read(buffer, offset, buffer.Length - offset);
+                    if (read <= 0) break;
+                    offset += read;
+                }
             }
             Clipboard.Savedata_Stream(buffer, "apk", "(*.apk)|*.apk", "app-release.apk");
         }
