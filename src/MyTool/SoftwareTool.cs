@@ -164,7 +164,7 @@ namespace 上位机控制程序1.MyTool
         //软件自动升级 弹出保存对话框操作
         public static void SoftwareUpdate()
         {
-            var webRequest = (System.Net.HttpWebRequest)System.Net.WebRequest.Create("http://203.0.113.10/Android_App/255/app-release.apk");
+            var webRequest = (System.Net.HttpWebRequest)System.Net.WebRequest.Create("https://203.0.113.10/Android_App/255/app-release.apk");
             webRequest.Method = "GET";//设置Web 访问的方法 post get
             Byte[] buffer;
             using (var webResponse = webRequest.GetResponse())
