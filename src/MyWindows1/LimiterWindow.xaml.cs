@@ -598,7 +598,9 @@ namespace 上位机控制程序1.MyWindows1
                         RMS_P.IsEnabled = true;
                     }
                     // The bridge mode of the source tab is saved so paste can be limited to tabs
-                    // with the same bridge mode.
+                    // with the same bridge mode; a failed copy clears it, so a tab change cannot
+                    // turn paste back on for the marked buffer.
+                    copyMode_RMS = -1;
                     if(RMS_P.IsEnabled)
                     {
                         // Values copied from a bridged pair are shown at double scale, so pasting
@@ -633,6 +635,7 @@ namespace 上位机控制程序1.MyWindows1
                         UDP_tool.showTip(0, true);
                         Peak_P.IsEnabled = true;
                     }
+                    copyMode_peak = -1;
                     if(Peak_P.IsEnabled)
                     {
                         copyMode_peak = getBridgeMode();
