@@ -300,8 +300,9 @@ namespace 上位机控制程序1.MyWindows1
             if (!QuanJu.TestFalge)
             {
                 this.bt_past.IsEnabled = false;
+                this.Copy_Mode = -1;
                 // requestEQData blocks for up to about 2 s. Paste stays disabled until the reply
-                // has arrived.
+                // has arrived, and after a timeout a tab change does not enable it again.
                 bool flage = this.requestEQData();
                 UDP_tool.showTip(0, flage);
                 this.bt_past.IsEnabled = flage;
