@@ -535,9 +535,9 @@ namespace 上位机控制程序1.MyWindows
             MainWindow.Sleep(200);
             float[] fir = new float[512];
             // After a remove, the local copy becomes a unit impulse of 512 taps with an empty
-            // name, so Order shows 1 and the name shows "---".
+            // name, so Order shows 1 and, on a channel that carries names, the name shows "---".
             fir[0] = 1;
-            firInfo.setFIRData(fir, "",true);
+            firInfo.setFIRData(fir, "",firInfo.isHasName);
             setCHData();
         }
         #endregion
