@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -355,7 +356,8 @@ namespace 上位机控制程序1.MyWindows
                         {
                             // Each line's value is taken from after its last space or, if there is
                             // no space, after its first comma. Lines that then fail to parse, such
-                            // as headers, are skipped.
+                            // as headers, are skipped. Values are read with a point as the decimal
+                            // separator, as export writes them, whatever the system locale.
                             if (line.LastIndexOf(" ") > -1)
                             {
                                 line = line.Substring(line.LastIndexOf(" ") + 1, line.Length - line.LastIndexOf(" ") - 1);
@@ -364,7 +366,7 @@ namespace 上位机控制程序1.MyWindows
                             {
                                 line = line.Substring(line.IndexOf(",") + 1, line.Length - line.IndexOf(",") - 1);
                             }
-                            if (float.TryParse(line, out w))
+                            if (float.TryParse(line, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out w))
                             {
                                 i++;
                                 fir.Add(w);
@@ -461,7 +463,7 @@ namespace 上位机控制程序1.MyWindows
                         foreach (var w in fir)
                         {
                             float w2 = w;
-                            file.WriteLine(w2);
+                            file.WriteLine(w2.ToString(CultureInfo.InvariantCulture));
                         }
                         file.Close();
                         UDP_tool.showTip(3,true);
