@@ -570,6 +570,7 @@ namespace 上位机控制程序1.FlowChart.IXRATRA
         private void out_CPCR_Unchecked(object sender, RoutedEventArgs e)
         {
             RadioButton btn = sender as RadioButton;
+            bool was12 = quan.ch_out1.bridgeOut, was34 = quan.ch_out3.bridgeOut;
             switch (btn.Tag.ToString())
             {
                 case "cpcr1":
@@ -602,8 +603,8 @@ namespace 上位机控制程序1.FlowChart.IXRATRA
                 quan.ch_out1.bridgeOut = bridge12.IsChecked.Value;
                 quan.ch_out3.bridgeOut = bridge34.IsChecked.Value;
             }
-            set_Bridge(bridge12);
-            set_Bridge(bridge34);
+            set_Bridge(bridge12, was12 != quan.ch_out1.bridgeOut);
+            set_Bridge(bridge34, was34 != quan.ch_out3.bridgeOut);
 
             ClosePup();
         }
@@ -699,13 +700,14 @@ namespace 上位机控制程序1.FlowChart.IXRATRA
             }
             // Always rebinds, because the local assignments above removed the OneWay binding to
             // the model.
-            set_Bridge(ck);
+            set_Bridge(ck, r);
         }
         /// <summary>
-        /// Rebinds a bridge box to its pair's model flag and adjusts the limiter values for that
-        /// pair. Only "bridge12" (channel 0) and "bridge34" (channel 2) are handled.
+        /// Rebinds a bridge box to its pair's model flag and, when changed says that flag was just
+        /// switched, adjusts the limiter values for that pair. Only "bridge12" (channel 0) and
+        /// "bridge34" (channel 2) are handled.
         /// </summary>
-        public void set_Bridge(CheckBox ck)
+        public void set_Bridge(CheckBox ck, bool changed)
         {
             Binding bind = null;
             switch (ck.Name)
@@ -713,12 +715,12 @@ namespace 上位机控制程序1.FlowChart.IXRATRA
                 case "bridge12":
                     bind = new Binding("ch_out1.bridgeOut");
                     bind.Source = quan;
-                    LimiteSetIAG(0);
+                    if (changed) { LimiteSetIAG(0); }
                     break;
                 case "bridge34":
                     bind = new Binding("ch_out3.bridgeOut");
                     bind.Source = quan;
-                    LimiteSetIAG(2);
+                    if (changed) { LimiteSetIAG(2); }
                     break;
                 default:
                     break;
