@@ -884,7 +884,8 @@ namespace 上位机控制程序1
         private void dg_main_CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
         {
             TextBox textBox = e.EditingElement as TextBox;
-            if (textBox != null)
+            // An edit cancelled with Escape sends nothing.
+            if (textBox != null && e.EditAction == DataGridEditAction.Commit)
             {
                 // Unchanged text sends nothing. BeginningEdit sets Old_name to a dash string no
                 // real edit is expected to match, so the first commit after an edit starts always
