@@ -211,15 +211,14 @@ namespace 上位机控制程序1.Mypages
         }
 
         /// <summary>
-        /// The restore command is sent before the confirmation dialog returns, so it goes out
-        /// whether or not the user confirms; only the second message depends on the answer.
+        /// The restore command and the second message are sent only when the user confirms.
         /// </summary>
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            // The payload is the current tick count in seconds from UDP_tool.getTicks_S.
-            Udp.UDP.SendStruct(Struct_test.Gongneng.DA8300_restore, 0, UDP_tool.getTicks_S());
             if (MainWindow.Show_isokWindow( (string)this.FindResource("Restore_default_tip")))
             {
+                // The payload is the current tick count in seconds from UDP_tool.getTicks_S.
+                Udp.UDP.SendStruct(Struct_test.Gongneng.DA8300_restore, 0, UDP_tool.getTicks_S());
                 // Sent only when the confirmation dialog returns true.
                 Udp.UDP.SendStruct(Struct_test.Gongneng.bequiet, 0, 1);
             }
