@@ -70,12 +70,13 @@ namespace 上位机控制程序1.Mypages
             rb_1.IsChecked = !chData.IsBackup;
             rb_2.IsChecked = chData.IsBackup;
 
+            Priority = chData.AutoPriority1;
             setPriorityStr();
 
         }
         /// <summary>
-        /// Toggles between 0 and 1: 0 -&gt; 1 -&gt; 0. Priority starts at 0 on every new page and
-        /// is not read from chData, so the first click always sets 1.
+        /// Toggles between 0 and 1: 0 -&gt; 1 -&gt; 0. Priority is read from chData when the page
+        /// loads, so the first click sets the other value.
         /// </summary>
         private void Priority_Click(object sender, RoutedEventArgs e)
         {
