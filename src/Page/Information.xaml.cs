@@ -64,8 +64,12 @@ namespace 上位机控制程序1.Page
                 grid_row1.Children.Remove(boder_CH7);
                 grid_row1.MinWidth = 750;
             }
-            // A count of 5 matches none of the blocks from here down, so it keeps the channels
-            // hidden for 6 and keeps channels 5 and 6.
+            // With CH6 gone, the 5/6 gain control spans only CH5's column, as with 7/8.
+            if (a <= 5)
+            {
+                grid_row1.Children.Remove(CH6);
+                Grid.SetColumnSpan(gain56, 1);
+            }
             if (a <= 4)
             {
                 grid_row1.Children.Remove(gain56);

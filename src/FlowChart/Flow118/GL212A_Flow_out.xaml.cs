@@ -514,20 +514,22 @@ namespace 上位机控制程序1.FlowChart.Flow118
         private void Noise_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
             CheckBox cb = sender as CheckBox;
+            // The popups' states are read before ClosePup, so the clicked box can close its own.
+            bool[] open = { Popup_Noise1.IsOpen, Popup_Noise2.IsOpen, Popup_Noise3.IsOpen, Popup_Noise4.IsOpen };
             ClosePup();
             switch (cb.Name)
             {
                 case "out1_noise":
-                    Popup_Noise1.IsOpen = !Popup_Noise1.IsOpen;
+                    Popup_Noise1.IsOpen = !open[0];
                     break;
                 case "out2_noise":
-                    Popup_Noise2.IsOpen = !Popup_Noise2.IsOpen;
+                    Popup_Noise2.IsOpen = !open[1];
                     break;
                 case "out3_noise":
-                    Popup_Noise3.IsOpen = !Popup_Noise3.IsOpen;
+                    Popup_Noise3.IsOpen = !open[2];
                     break;
                 case "out4_noise":
-                    Popup_Noise4.IsOpen = !Popup_Noise4.IsOpen;
+                    Popup_Noise4.IsOpen = !open[3];
                     break;                
                 default:
                     break;
