@@ -174,10 +174,12 @@ namespace 上位机控制程序1.MyControls
             double offset=0;
             offset = (RMSValue - minRMS) / (MaxRMS - minRMS)*height;
 
-            if (RMSValue == 0)
-            {offset =0;}
+            // Volts are taken in dB below MaxRMS, as a fraction of the 40 dB span; non-positive
+            // volts sit at the floor, like the bar.
+            if (RMSValue <= 0)
+            {offset =-1;}
             else
-            offset = (RMSValue / 40);
+            offset = Math.Log10(RMSValue / MaxRMS) * 20 / 40;
 
             if (offset > 0) { offset = 0; }
             else if (offset < -1) { offset = -1; }
@@ -188,10 +190,10 @@ namespace 上位机控制程序1.MyControls
 
 
 
-            if (PeakValue == 0)
-            { offset = 0; }
+            if (PeakValue <= 0)
+            { offset = -1; }
             else
-                offset = (PeakValue / 40);
+                offset = Math.Log10(PeakValue / MaxPeak) * 20 / 40;
 
             if (offset > 0) { offset = 0; }
             else if (offset < -1) { offset = -1; }
@@ -252,10 +254,10 @@ namespace 上位机控制程序1.MyControls
 
             double offset = (RMSValue - minRMS) / (MaxRMS - minRMS) * height;
 
-            if (RMSValue == 0)
-            { offset = 0; }
+            if (RMSValue <= 0)
+            { offset = -1; }
             else
-                offset = (RMSValue / 40);
+                offset = Math.Log10(RMSValue / MaxRMS) * 20 / 40;
 
             // The fraction is clamped to -1..0 and then mapped to 0..height, so the marker stays
             // inside the meter.
@@ -279,10 +281,10 @@ namespace 上位机控制程序1.MyControls
 
             double offset = (PeakValue - minPeak) / (MaxPeak - minPeak) * height;
 
-            if (PeakValue == 0)
-            { offset = 0; }
+            if (PeakValue <= 0)
+            { offset = -1; }
             else
-                offset = (PeakValue / 40);
+                offset = Math.Log10(PeakValue / MaxPeak) * 20 / 40;
 
             if (offset > 0) { offset = 0; }
             else if (offset < -1) { offset = -1; }
