@@ -349,10 +349,9 @@ namespace 上位机控制程序1.MyControls1
         /// </summary>
         private void setGain_SEN()
         {
-            // Raised before the fixed-gain check, so listeners are notified even when nothing
-            // below is recalculated.
-            RaiseGainSEN_SetEvent(this);
-            if (isFixedGain) return;
+            // Raised after gain, SEN and SEN1 are set, so listeners read the new values; with a
+            // fixed gain nothing is recalculated and listeners are still notified.
+            if (isFixedGain) { RaiseGainSEN_SetEvent(this); return; }
             double v = Value; 
             if (v < 0)
                 v = 0;
@@ -378,6 +377,7 @@ namespace 上位机控制程序1.MyControls1
             //判断两位数的矩阵
             if (QuanJu.Basic1.MaxGain > 45 && CPCR == 0)
                 gain -= 30;
+            RaiseGainSEN_SetEvent(this);
         }
 
         /// <summary>
