@@ -238,9 +238,10 @@ namespace 上位机控制程序1.Desiger_Control
         {
             DataGrid_GroupDevice.Visibility = Visibility.Collapsed;
             // Leaving the panel clears every tick so the next load starts from the selected
-            // group's stored members.
-            foreach (var ep in GTable.groupData)
-                ep.IsCheck = false;
+            // group's stored members; before InitData there is nothing to clear.
+            if (GTable != null)
+                foreach (var ep in GTable.groupData)
+                    ep.IsCheck = false;
         }
         private void DC_CheckCH_CHItemClick(object sender, RoutedEventArgs e)
         {
