@@ -174,6 +174,7 @@ namespace 上位机控制程序1.UserControls
                         int i = 0;
                         while ((line = mstream.ReadLine()) != null)
                         {
+                            line = line.TrimEnd();
                             if(line.LastIndexOf(" ") > -1)
                                 line = line.Substring(line.LastIndexOf(" ") + 1, line.Length - line.LastIndexOf(" ") - 1);
                             else if(line.IndexOf(",") >-1)
