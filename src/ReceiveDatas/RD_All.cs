@@ -3154,24 +3154,24 @@ namespace 上位机控制程序1.ReceiveDatas
 
            if (header.in_out_flag == 0)
            {
-               // Boost packets update only the model at index 0, whatever the channel; the range
-               // is checked against that model.
-               if (!isSegmentInRange((int)header.Segment, QuanJu.All_eq_math_input[0].EQ_duan_list.Count()))
+               // Boost packets update the model of the addressed channel; the range is checked
+               // against that model.
+               if (!isSegmentInRange((int)header.Segment, QuanJu.All_eq_math_input[header.chx].EQ_duan_list.Count()))
                {
                    return;
                }
                Struct_test.boost_data boost = (Struct_test.boost_data)UDP_tool.BytesToStuct(body, typeof(Struct_test.boost_data));
-               QuanJu.All_eq_math_input[0].EQ_duan_list[(int)header.Segment].EQduan_Boost_value = boost.boost_datas;
+               QuanJu.All_eq_math_input[header.chx].EQ_duan_list[(int)header.Segment].EQduan_Boost_value = boost.boost_datas;
 
            }
            else if (header.in_out_flag == 1)
            {
-               if (!isSegmentInRange((int)header.Segment, QuanJu.All_eq_math_output[0].EQ_duan_list.Count()))
+               if (!isSegmentInRange((int)header.Segment, QuanJu.All_eq_math_output[header.chx].EQ_duan_list.Count()))
                {
                    return;
                }
                Struct_test.boost_data boost = (Struct_test.boost_data)UDP_tool.BytesToStuct(body, typeof(Struct_test.boost_data));
-               QuanJu.All_eq_math_output[0].EQ_duan_list[(int)header.Segment].EQduan_Boost_value = boost.boost_datas;
+               QuanJu.All_eq_math_output[header.chx].EQ_duan_list[(int)header.Segment].EQduan_Boost_value = boost.boost_datas;
            }
        }
 
