@@ -391,7 +391,7 @@ namespace 上位机控制程序1.ReceiveDatas
             RMS.RMS_endTime = RMS_In.f_RMS_Limiter_Release.RMS_Limiter_Releases;
             RMS.RMS_StartTime = RMS_In.f_RMS_Limiter_Attack.RMS_Limiter_Attacks;
             RMS.RMS_Bypass = (RMS_In.f_RMS_Limiter_Bypass.RMS_Limiter_bypass == 1) ? true : false;
-            RMS.RMS_Auto = !(RMS_In.f_RMS_Limiter_Auto.RMS_Limiter_auto == 0);
+            RMS.RMS_Auto = (RMS_In.f_RMS_Limiter_Auto.RMS_Limiter_auto == 0);
             // The maximum is written only when it is above 10 after rounding. A smaller value,
             // including zero, keeps the maximum already stored.
             float max = (float)Math.Round(RMS_In.RMS_Limiter_max, 1);
