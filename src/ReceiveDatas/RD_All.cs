@@ -2774,10 +2774,9 @@ namespace 上位机控制程序1.ReceiveDatas
                    QuanJu.CH1To2s.Bass_peakPass = (Peak_data.f_peak_Limiter_Bypass.peak_Limiter_bypass == 1);
                    QuanJu.CH1To2s.peak2_max = Peak_data.peak_Limiter_max;
                }
+               return;
            }
 
-           // After filling the 1-to-2 fields, the code goes on to write the output channel too,
-           // because it has no return here.
            Channels_out CH_out = Clipboard.getCHOutput(ch);
            CH_out.Peak_Value = ((float)Math.Round((double)Peak_data.f_peak_Limiter_Threshold.peak_Limiter_Thresholds, 1));
            CH_out.Peak_endTime = Peak_data.f_peak_Limiter_Decay.peak_Limiter_Decays;
