@@ -358,6 +358,8 @@ namespace 上位机控制程序1.MyWindows
                             // no space, after its first comma. Lines that then fail to parse, such
                             // as headers, are skipped. Values are read with a point as the decimal
                             // separator, as export writes them, whatever the system locale.
+                            // Trailing blanks are dropped first.
+                            line = line.TrimEnd();
                             if (line.LastIndexOf(" ") > -1)
                             {
                                 line = line.Substring(line.LastIndexOf(" ") + 1, line.Length - line.LastIndexOf(" ") - 1);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -149,7 +150,7 @@ namespace 上位机控制程序1.UserControls
             MainWindow.Sleep(200);
             float[] ts = new float[512];
             ts[0] = 1f;
-            firInfo.setFIRData(ts, "",true);
+            firInfo.setFIRData(ts, "",firInfo.isHasName);
             setCHData();
         }
         /// <summary>  
@@ -179,7 +180,7 @@ namespace 上位机控制程序1.UserControls
                                 line = line.Substring(line.LastIndexOf(" ") + 1, line.Length - line.LastIndexOf(" ") - 1);
                             else if(line.IndexOf(",") >-1)
                                 line = line.Substring(line.IndexOf(",") + 1, line.Length - line.IndexOf(",") - 1);
-                            if (float.TryParse(line, out value))
+                            if (float.TryParse(line, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value))
                             {
                                 i++;
                                 f.Add(value);
@@ -279,7 +280,7 @@ namespace 上位机控制程序1.UserControls
                             foreach (float num in fir)
                             {
                                 float fnum = (float)num;
-                                sw.WriteLine(fnum);
+                                sw.WriteLine(fnum.ToString(CultureInfo.InvariantCulture));
                             }
                             sw.Close();
                             UDP_tool.showTip(3, true);
