@@ -367,7 +367,7 @@ namespace 上位机控制程序1.Page
                             // not change is filled from the sibling property's current value.
                             // Sending only the changed half would leave the other field at the
                             // zero that new routing_matrix() gives it.
-                            UDP.SendStruct((Gongneng)0x0C, (byte)Group, 0x00, routing_Matrix1);
+                            UDP.SendStruct(Gongneng.matrix_code, (byte)Group, 0x00, routing_Matrix1);
                             break;
                         case "Vol_Mix2":
                             if ((bool)obj.GetValue(Mute_Mix2Property) == true)
@@ -376,7 +376,7 @@ namespace 上位机控制程序1.Page
                             }
                             routing_Matrix1.vol_matrix.vol = (float)Vol;
                             routing_Matrix1.mute_matrix.mute = Mute;
-                            UDP.SendStruct((Gongneng)0x0C, (byte)Group, 0x01, routing_Matrix1);
+                            UDP.SendStruct(Gongneng.matrix_code, (byte)Group, 0x01, routing_Matrix1);
                             break;
                         case "Vol_Mix3":
                             if ((bool)obj.GetValue(Mute_Mix3Property) == true)
@@ -385,7 +385,7 @@ namespace 上位机控制程序1.Page
                             }
                             routing_Matrix1.vol_matrix.vol = (float)Vol;
                             routing_Matrix1.mute_matrix.mute = Mute;
-                            UDP.SendStruct((Gongneng)0x0C, (byte)Group, 0x02, routing_Matrix1);
+                            UDP.SendStruct(Gongneng.matrix_code, (byte)Group, 0x02, routing_Matrix1);
                             break;
                         case "Vol_Mix4":
                             if ((bool)obj.GetValue(Mute_Mix4Property) == true)
@@ -394,7 +394,7 @@ namespace 上位机控制程序1.Page
                             }
                             routing_Matrix1.vol_matrix.vol = (float)Vol;
                             routing_Matrix1.mute_matrix.mute = Mute;
-                            UDP.SendStruct((Gongneng)0x0C, (byte)Group, 0x03, routing_Matrix1);
+                            UDP.SendStruct(Gongneng.matrix_code, (byte)Group, 0x03, routing_Matrix1);
                             break;
                         case "Vol_Mix5":
                             if ((bool)obj.GetValue(Mute_Mix5Property) == true)
@@ -403,7 +403,7 @@ namespace 上位机控制程序1.Page
                             }
                             routing_Matrix1.vol_matrix.vol = (float)Vol;
                             routing_Matrix1.mute_matrix.mute = Mute;
-                            UDP.SendStruct((Gongneng)0x0C, (byte)Group, 0x04, routing_Matrix1);
+                            UDP.SendStruct(Gongneng.matrix_code, (byte)Group, 0x04, routing_Matrix1);
                             break;
                         case "Vol_Mix6":
                             if ((bool)obj.GetValue(Mute_Mix6Property) == true)
@@ -412,7 +412,7 @@ namespace 上位机控制程序1.Page
                             }
                             routing_Matrix1.vol_matrix.vol = (float)Vol;
                             routing_Matrix1.mute_matrix.mute = Mute;
-                            UDP.SendStruct((Gongneng)0x0C, (byte)Group, 0x05, routing_Matrix1);
+                            UDP.SendStruct(Gongneng.matrix_code, (byte)Group, 0x05, routing_Matrix1);
                             break;
                         case "Vol_Mix7":
                             if ((bool)obj.GetValue(Mute_Mix7Property) == true)
@@ -421,7 +421,7 @@ namespace 上位机控制程序1.Page
                             }
                             routing_Matrix1.vol_matrix.vol = (float)Vol;
                             routing_Matrix1.mute_matrix.mute = Mute;
-                            UDP.SendStruct((Gongneng)0x0C, (byte)Group, 0x06, routing_Matrix1);
+                            UDP.SendStruct(Gongneng.matrix_code, (byte)Group, 0x06, routing_Matrix1);
                             break;
                         case "Vol_Mix8":
                             if ((bool)obj.GetValue(Mute_Mix8Property) == true)
@@ -430,7 +430,7 @@ namespace 上位机控制程序1.Page
                             }
                             routing_Matrix1.vol_matrix.vol = (float)Vol;
                             routing_Matrix1.mute_matrix.mute = Mute;
-                            UDP.SendStruct((Gongneng)0x0C, (byte)Group, 0x07, routing_Matrix1);
+                            UDP.SendStruct(Gongneng.matrix_code, (byte)Group, 0x07, routing_Matrix1);
                             break;
                         case "Vol_Mix9":
                             if ((bool)obj.GetValue(Mute_Mix9Property) == true)
@@ -439,7 +439,7 @@ namespace 上位机控制程序1.Page
                             }
                             routing_Matrix1.vol_matrix.vol = (float)Vol;
                             routing_Matrix1.mute_matrix.mute = Mute;
-                            UDP.SendStruct((Gongneng)0x0C, (byte)Group, 0x08, routing_Matrix1);
+                            UDP.SendStruct(Gongneng.matrix_code, (byte)Group, 0x08, routing_Matrix1);
                             break;
                         case "Vol_Mix10":
                             if ((bool)obj.GetValue(Mute_Mix10Property) == true)
@@ -448,7 +448,7 @@ namespace 上位机控制程序1.Page
                             }
                             routing_Matrix1.vol_matrix.vol = (float)Vol;
                             routing_Matrix1.mute_matrix.mute = Mute;
-                            UDP.SendStruct((Gongneng)0x0C, (byte)Group, 0x09, routing_Matrix1);
+                            UDP.SendStruct(Gongneng.matrix_code, (byte)Group, 0x09, routing_Matrix1);
                             break;
                         // MyPropertyChanged is registered only on the ten Vol_Mix properties, so
                         // none of the names registered here reach this branch.
@@ -492,61 +492,61 @@ namespace 上位机控制程序1.Page
                             routing_Matrix1.mute_matrix.mute = muteset;
                             // Same addressing as the Vol_Mix1 case, so a mute toggle and a volume
                             // change on output 1 reach the same crosspoint.
-                            UDP.SendStruct((Gongneng)0x0C, (byte)Group, 0x00, routing_Matrix1);
+                            UDP.SendStruct(Gongneng.matrix_code, (byte)Group, 0x00, routing_Matrix1);
                             break;
                         case "Mute_Mix2":
                             Vol = (double)obj.GetValue(Vol_Mix2Property);
                             routing_Matrix1.vol_matrix.vol = (float)Vol;
                             routing_Matrix1.mute_matrix.mute = muteset;
-                            UDP.SendStruct((Gongneng)0x0C, (byte)Group, 0x01, routing_Matrix1);
+                            UDP.SendStruct(Gongneng.matrix_code, (byte)Group, 0x01, routing_Matrix1);
                             break;
                         case "Mute_Mix3":
                             Vol = (double)obj.GetValue(Vol_Mix3Property);
                             routing_Matrix1.vol_matrix.vol = (float)Vol;
                             routing_Matrix1.mute_matrix.mute = muteset;
-                            UDP.SendStruct((Gongneng)0x0C, (byte)Group, 0x02, routing_Matrix1);
+                            UDP.SendStruct(Gongneng.matrix_code, (byte)Group, 0x02, routing_Matrix1);
                             break;
                         case "Mute_Mix4":
                             Vol = (double)obj.GetValue(Vol_Mix4Property);
                             routing_Matrix1.vol_matrix.vol = (float)Vol;
                             routing_Matrix1.mute_matrix.mute = muteset;
-                            UDP.SendStruct((Gongneng)0x0C, (byte)Group, 0x03, routing_Matrix1);
+                            UDP.SendStruct(Gongneng.matrix_code, (byte)Group, 0x03, routing_Matrix1);
                             break;
                         case "Mute_Mix5":
                             Vol = (double)obj.GetValue(Vol_Mix5Property);
                             routing_Matrix1.vol_matrix.vol = (float)Vol;
                             routing_Matrix1.mute_matrix.mute = muteset;
-                            UDP.SendStruct((Gongneng)0x0C, (byte)Group, 0x04, routing_Matrix1);
+                            UDP.SendStruct(Gongneng.matrix_code, (byte)Group, 0x04, routing_Matrix1);
                             break;
                         case "Mute_Mix6":
                             Vol = (double)obj.GetValue(Vol_Mix6Property);
                             routing_Matrix1.vol_matrix.vol = (float)Vol;
                             routing_Matrix1.mute_matrix.mute = muteset;
-                            UDP.SendStruct((Gongneng)0x0C, (byte)Group, 0x05, routing_Matrix1);
+                            UDP.SendStruct(Gongneng.matrix_code, (byte)Group, 0x05, routing_Matrix1);
                             break;
                         case "Mute_Mix7":
                             Vol = (double)obj.GetValue(Vol_Mix7Property);
                             routing_Matrix1.vol_matrix.vol = (float)Vol;
                             routing_Matrix1.mute_matrix.mute = muteset;
-                            UDP.SendStruct((Gongneng)0x0C, (byte)Group, 0x06, routing_Matrix1);
+                            UDP.SendStruct(Gongneng.matrix_code, (byte)Group, 0x06, routing_Matrix1);
                             break;
                         case "Mute_Mix8":
                             Vol = (double)obj.GetValue(Vol_Mix8Property);
                             routing_Matrix1.vol_matrix.vol = (float)Vol;
                             routing_Matrix1.mute_matrix.mute = muteset;
-                            UDP.SendStruct((Gongneng)0x0C, (byte)Group, 0x07, routing_Matrix1);
+                            UDP.SendStruct(Gongneng.matrix_code, (byte)Group, 0x07, routing_Matrix1);
                             break;
                         case "Mute_Mix9":
                             Vol = (double)obj.GetValue(Vol_Mix9Property);
                             routing_Matrix1.vol_matrix.vol = (float)Vol;
                             routing_Matrix1.mute_matrix.mute = muteset;
-                            UDP.SendStruct((Gongneng)0x0C, (byte)Group, 0x08, routing_Matrix1);
+                            UDP.SendStruct(Gongneng.matrix_code, (byte)Group, 0x08, routing_Matrix1);
                             break;
                         case "Mute_Mix10":
                             Vol = (double)obj.GetValue(Vol_Mix10Property);
                             routing_Matrix1.vol_matrix.vol = (float)Vol;
                             routing_Matrix1.mute_matrix.mute = muteset;
-                            UDP.SendStruct((Gongneng)0x0C, (byte)Group, 0x09, routing_Matrix1);
+                            UDP.SendStruct(Gongneng.matrix_code, (byte)Group, 0x09, routing_Matrix1);
                             break;
                         // BoolPropertyChanged is registered only on the ten Mute_Mix properties,
                         // so none of the names registered here reach this branch.
