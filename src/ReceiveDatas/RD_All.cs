@@ -1537,31 +1537,31 @@ namespace 上位机控制程序1.ReceiveDatas
            // This fills the 32-slot model from a 10-band packet. Bands 0 to 8 go to slots 0 to 8,
            // band 9 goes to the last slot (31), and slots 9 to 30 are left as they were.
            QuanJu.All_eq_math_input[ch].CH_bypass = data.f_CH_bypass.bypass_datas == 1;
-           int num = 32;
-           int num2 = 10;
-           for (int i = 0; i < num; i++)
+           int slots = 32;
+           int bands = 10;
+           for (int i = 0; i < slots; i++)
            {
-               if (i != num2 - 1)
+               if (i != bands - 1)
                {
-                   if (i == num - 1)
+                   if (i == slots - 1)
                    {
-                       QuanJu.All_eq_math_input[ch].EQ_duan_list[i].EQduan_Boost_value = data.input[num2 - 1].f_boost.boost_datas;
-                       QuanJu.All_eq_math_input[ch].EQ_duan_list[i].EQduan_Hz_value = (int)data.input[num2 - 1].f_freq.freq_datas;
-                       QuanJu.All_eq_math_input[ch].EQ_duan_list[i].EQduan_Q = Math.Round(data.input[num2 - 1].f_Q.Q_datas, 2);
+                       QuanJu.All_eq_math_input[ch].EQ_duan_list[i].EQduan_Boost_value = data.input[bands - 1].f_boost.boost_datas;
+                       QuanJu.All_eq_math_input[ch].EQ_duan_list[i].EQduan_Hz_value = (int)data.input[bands - 1].f_freq.freq_datas;
+                       QuanJu.All_eq_math_input[ch].EQ_duan_list[i].EQduan_Q = Math.Round(data.input[bands - 1].f_Q.Q_datas, 2);
                        // A negative type carries a bypassed band: -(t+1) encodes type t. Example:
                        // -3 means type 2 with bypass on.
-                       if (data.input[num2 - 1].f_Type.type_datas < 0)
+                       if (data.input[bands - 1].f_Type.type_datas < 0)
                        {
-                           QuanJu.All_eq_math_input[ch].EQ_duan_list[i].EQduan_type = data.input[num2 - 1].f_Type.type_datas * -1 - 1;
+                           QuanJu.All_eq_math_input[ch].EQ_duan_list[i].EQduan_type = data.input[bands - 1].f_Type.type_datas * -1 - 1;
                            QuanJu.All_eq_math_input[ch].EQ_duan_list[i].bypass = true;
                        }
                        else
                        {
-                           QuanJu.All_eq_math_input[ch].EQ_duan_list[i].EQduan_type = data.input[num2 - 1].f_Type.type_datas;
+                           QuanJu.All_eq_math_input[ch].EQ_duan_list[i].EQduan_type = data.input[bands - 1].f_Type.type_datas;
                            QuanJu.All_eq_math_input[ch].EQ_duan_list[i].bypass = false;
                        }
                    }
-                   else if (i < num2 - 1)
+                   else if (i < bands - 1)
                    {
                        QuanJu.All_eq_math_input[ch].EQ_duan_list[i].EQduan_Boost_value = data.input[i].f_boost.boost_datas;
                        QuanJu.All_eq_math_input[ch].EQ_duan_list[i].EQduan_Hz_value = (int)data.input[i].f_freq.freq_datas;
@@ -1586,29 +1586,29 @@ namespace 上位机控制程序1.ReceiveDatas
 
 
            QuanJu.All_eq_math_output[ch].CH_bypass = data.f_CH_bypass.bypass_datas == 1;
-           int num = 32;
-           int num2 = 10;
-           for (int i = 0; i < num; i++)
+           int slots = 32;
+           int bands = 10;
+           for (int i = 0; i < slots; i++)
            {
-               if (i != num2 - 1)
+               if (i != bands - 1)
                {
-                   if (i == num - 1)
+                   if (i == slots - 1)
                    {
-                       QuanJu.All_eq_math_output[ch].EQ_duan_list[i].EQduan_Boost_value = data.input[num2 - 1].f_boost.boost_datas;
-                       QuanJu.All_eq_math_output[ch].EQ_duan_list[i].EQduan_Hz_value = (int)data.input[num2 - 1].f_freq.freq_datas;
-                       QuanJu.All_eq_math_output[ch].EQ_duan_list[i].EQduan_Q = Math.Round(data.input[num2 - 1].f_Q.Q_datas, 2);
-                       if (data.input[num2 - 1].f_Type.type_datas < 0)
+                       QuanJu.All_eq_math_output[ch].EQ_duan_list[i].EQduan_Boost_value = data.input[bands - 1].f_boost.boost_datas;
+                       QuanJu.All_eq_math_output[ch].EQ_duan_list[i].EQduan_Hz_value = (int)data.input[bands - 1].f_freq.freq_datas;
+                       QuanJu.All_eq_math_output[ch].EQ_duan_list[i].EQduan_Q = Math.Round(data.input[bands - 1].f_Q.Q_datas, 2);
+                       if (data.input[bands - 1].f_Type.type_datas < 0)
                        {
-                           QuanJu.All_eq_math_output[ch].EQ_duan_list[i].EQduan_type = data.input[num2 - 1].f_Type.type_datas * -1 - 1;
+                           QuanJu.All_eq_math_output[ch].EQ_duan_list[i].EQduan_type = data.input[bands - 1].f_Type.type_datas * -1 - 1;
                            QuanJu.All_eq_math_output[ch].EQ_duan_list[i].bypass = true;
                        }
                        else
                        {
-                           QuanJu.All_eq_math_output[ch].EQ_duan_list[i].EQduan_type = data.input[num2 - 1].f_Type.type_datas;
+                           QuanJu.All_eq_math_output[ch].EQ_duan_list[i].EQduan_type = data.input[bands - 1].f_Type.type_datas;
                            QuanJu.All_eq_math_output[ch].EQ_duan_list[i].bypass = false;
                        }
                    }
-                   else if (i < num2 - 1)
+                   else if (i < bands - 1)
                    {
                        QuanJu.All_eq_math_output[ch].EQ_duan_list[i].EQduan_Boost_value = data.input[i].f_boost.boost_datas;
                        QuanJu.All_eq_math_output[ch].EQ_duan_list[i].EQduan_Hz_value = (int)data.input[i].f_freq.freq_datas;

@@ -83,22 +83,22 @@ namespace 上位机控制程序1.ReceiveDatas
                 chOut.RMS_StartTime =       syn_out.RMS_Limiter_out.f_RMS_Limiter_Attack.RMS_Limiter_Attacks;
                 chOut.RMS_Bypass =          syn_out.RMS_Limiter_out.f_RMS_Limiter_Bypass.RMS_Limiter_bypass == 1;
                 chOut.RMS_Auto =            syn_out.RMS_Limiter_out.f_RMS_Limiter_Auto.RMS_Limiter_auto == 0;
-                double temp =           Math.Round(syn_out.RMS_Limiter_out.RMS_Limiter_max,1);
+                double rms_max =           Math.Round(syn_out.RMS_Limiter_out.RMS_Limiter_max,1);
                 // A limiter maximum of 10 or less after rounding is not applied, and the channel
                 // keeps its earlier maximum; for example 9.96 rounds to 10.0 and is skipped, while
                 // 10.04 rounds to 10.0 and is also skipped.
-                if (temp > 10)
+                if (rms_max > 10)
                 {
-                    chOut.RMS_max = (float)temp;
+                    chOut.RMS_max = (float)rms_max;
                 }
                 chOut.Peak_Value =          syn_out.peak_data_out.f_peak_Limiter_Threshold.peak_Limiter_Thresholds;
                 chOut.Peak_endTime =        syn_out.peak_data_out.f_peak_Limiter_Decay.peak_Limiter_Decays;
                 chOut.Peak_KeepTime =       syn_out.peak_data_out.f_peak_Limiter_hold.peak_Limiter_holds;
                 chOut.Peak_Bypass =         syn_out.peak_data_out.f_peak_Limiter_Bypass.peak_Limiter_bypass == 1;
-                double temp2 =          Math.Round(syn_out.peak_data_out.peak_Limiter_max,1);
-                if (temp2 > 10)
+                double peak_max =          Math.Round(syn_out.peak_data_out.peak_Limiter_max,1);
+                if (peak_max > 10)
                 {
-                    chOut.peak_max = (float)temp2;
+                    chOut.peak_max = (float)peak_max;
                 }
                 chOut.VolumeOut =           Math.Round(syn_out.vol_out, 1);
                 chOut.Polarity =            syn_out.Inverted == 1;
