@@ -204,7 +204,7 @@ namespace 上位机控制程序1.ReceiveDatas
        public static void setMute(byte data, byte ch, byte input_flag)
        {
            // On the wire, 0 means muted, so the flag is true only for a zero byte.
-           bool flag = data == (byte)0;
+           bool flag = data == 0;
            bool isInput = input_flag == 0;
            if (Uesr.IsOld1to2())
            {
@@ -1469,7 +1469,7 @@ namespace 上位机控制程序1.ReceiveDatas
            }
            // The bypass checkbox state is set first so that the canvas enable and the final bypass
            // curve call both read the same value.
-           CH_out.tongdaoBypass.IsChecked = new Boolean?(data.f_CH_bypass.bypass_datas == 1);
+           CH_out.tongdaoBypass.IsChecked = data.f_CH_bypass.bypass_datas == 1;
            Boolean? isChecked = CH_out.tongdaoBypass.IsChecked;
            if (isChecked.GetValueOrDefault() && isChecked != null)
            {
@@ -1683,7 +1683,7 @@ namespace 上位机控制程序1.ReceiveDatas
                    }
            }
 
-           CH_out.tongdaoBypass.IsChecked = new Boolean?(data.f_CH_bypass.bypass_datas == 1);
+           CH_out.tongdaoBypass.IsChecked = data.f_CH_bypass.bypass_datas == 1;
            Boolean? isChecked = CH_out.tongdaoBypass.IsChecked;
            if (isChecked.GetValueOrDefault() && isChecked != null)
            {
@@ -1819,7 +1819,7 @@ namespace 上位机控制程序1.ReceiveDatas
 
 
 
-               CH_out.H.tongdaoBypass.IsChecked = new Boolean?(data.f_CH_bypass.bypass_datas == 1);
+               CH_out.H.tongdaoBypass.IsChecked = data.f_CH_bypass.bypass_datas == 1;
                Boolean? isChecked = CH_out.H.tongdaoBypass.IsChecked;
                if (isChecked.GetValueOrDefault() && isChecked != null)
                {
@@ -1934,7 +1934,7 @@ namespace 上位机控制程序1.ReceiveDatas
                    }
            }
 
-           CH_out.H.tongdaoBypass.IsChecked = new Boolean?(data.f_CH_bypass.bypass_datas == 1);
+           CH_out.H.tongdaoBypass.IsChecked = data.f_CH_bypass.bypass_datas == 1;
            Boolean? isChecked = CH_out.H.tongdaoBypass.IsChecked;
            if (isChecked.GetValueOrDefault() && isChecked != null)
            {
@@ -2193,25 +2193,25 @@ namespace 上位机控制程序1.ReceiveDatas
            DEQData.DEQ_Band4.Knee = deqData.Knees[3];
 
 
-           DEQData.DEQ_Band1.P1Value = (float)deqData.BandPoints[0].Points[0];
-           DEQData.DEQ_Band1.P2Value = (float)deqData.BandPoints[0].Points[1];
-           DEQData.DEQ_Band1.P3Value = (float)deqData.BandPoints[0].Points[2];
-           DEQData.DEQ_Band1.P4Value = (float)deqData.BandPoints[0].Points[3];
+           DEQData.DEQ_Band1.P1Value = deqData.BandPoints[0].Points[0];
+           DEQData.DEQ_Band1.P2Value = deqData.BandPoints[0].Points[1];
+           DEQData.DEQ_Band1.P3Value = deqData.BandPoints[0].Points[2];
+           DEQData.DEQ_Band1.P4Value = deqData.BandPoints[0].Points[3];
 
-           DEQData.DEQ_Band2.P1Value = (float)deqData.BandPoints[1].Points[0];
-           DEQData.DEQ_Band2.P2Value = (float)deqData.BandPoints[1].Points[1];
-           DEQData.DEQ_Band2.P3Value = (float)deqData.BandPoints[1].Points[2];
-           DEQData.DEQ_Band2.P4Value = (float)deqData.BandPoints[1].Points[3];
+           DEQData.DEQ_Band2.P1Value = deqData.BandPoints[1].Points[0];
+           DEQData.DEQ_Band2.P2Value = deqData.BandPoints[1].Points[1];
+           DEQData.DEQ_Band2.P3Value = deqData.BandPoints[1].Points[2];
+           DEQData.DEQ_Band2.P4Value = deqData.BandPoints[1].Points[3];
 
-           DEQData.DEQ_Band3.P1Value = (float)deqData.BandPoints[2].Points[0];
-           DEQData.DEQ_Band3.P2Value = (float)deqData.BandPoints[2].Points[1];
-           DEQData.DEQ_Band3.P3Value = (float)deqData.BandPoints[2].Points[2];
-           DEQData.DEQ_Band3.P4Value = (float)deqData.BandPoints[2].Points[3];
+           DEQData.DEQ_Band3.P1Value = deqData.BandPoints[2].Points[0];
+           DEQData.DEQ_Band3.P2Value = deqData.BandPoints[2].Points[1];
+           DEQData.DEQ_Band3.P3Value = deqData.BandPoints[2].Points[2];
+           DEQData.DEQ_Band3.P4Value = deqData.BandPoints[2].Points[3];
 
-           DEQData.DEQ_Band4.P1Value = (float)deqData.BandPoints[3].Points[0];
-           DEQData.DEQ_Band4.P2Value = (float)deqData.BandPoints[3].Points[1];
-           DEQData.DEQ_Band4.P3Value = (float)deqData.BandPoints[3].Points[2];
-           DEQData.DEQ_Band4.P4Value = (float)deqData.BandPoints[3].Points[3];
+           DEQData.DEQ_Band4.P1Value = deqData.BandPoints[3].Points[0];
+           DEQData.DEQ_Band4.P2Value = deqData.BandPoints[3].Points[1];
+           DEQData.DEQ_Band4.P3Value = deqData.BandPoints[3].Points[2];
+           DEQData.DEQ_Band4.P4Value = deqData.BandPoints[3].Points[3];
 
            #endregion
 
