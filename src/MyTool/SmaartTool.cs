@@ -71,18 +71,17 @@ namespace 上位机控制程序1.MyTool
             remotePoint = new IPEndPoint(ip, port);
 
             int value1 = 1885957735;
-            int value2 = 25013;
+            int locateport = 25013;
             
-            buffer1 = addBytes(BitConverter.GetBytes(value1), BitConverter.GetBytes(value2));
+            buffer1 = addBytes(BitConverter.GetBytes(value1), BitConverter.GetBytes(locateport));
 
             string hostName = Dns.GetHostName();
             IPAddress[] intIPA = Dns.GetHostAddresses(hostName);
-            foreach (var aa in intIPA)
+            foreach (var address in intIPA)
             {
-                if (aa.AddressFamily == AddressFamily.InterNetwork)
+                if (address.AddressFamily == AddressFamily.InterNetwork)
                 {
-                    locateIP = aa.ToString();
-                    int locateport = 25013;
+                    locateIP = address.ToString();
                     IPAddress locateip = IPAddress.Parse(locateIP);
                     locatePoint = new IPEndPoint(locateip, locateport);
                     try
@@ -451,7 +450,6 @@ namespace 上位机控制程序1.MyTool
                         if (kk < 4){ ints1[kk] = bytes[kk]; }
                         else{ ints2[kk-4] = bytes[kk];}
                     }
-                    int xxx = BitConverter.ToInt32(ints1, 0);
                     newport = BitConverter.ToInt32(ints2, 0);
                     if (listenerclient.Client.RemoteEndPoint is IPEndPoint remoteIpEp)
                     {
