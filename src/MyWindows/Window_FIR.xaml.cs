@@ -251,13 +251,13 @@ namespace 上位机控制程序1.MyWindows
                 UDP.isRefresh = false;
                 MainWindow.Sleep(20);
                 UDP.SendStruct(Struct_test.Gongneng.FIRRelating, Struct_test.Responsed.Read, (byte)TD, Struct_test.in_out_flag.device, 0);
-                int sje = 0;
+                int i = 0;
                 QuanJu.Copy_FIR = null;
                 QuanJu.Copy_FIRName = "";
-                int l = 200;
+                int waittime = 200;
                 if(UDP.Rs485.isUse)
                 {
-                    l = 400;
+                    waittime = 400;
                 }
                 // This polls every 20 ms until a reply fills Copy_FIR, giving up after 200 tries
                 // (about 4 s), or 400 tries (about 8 s) over RS485. Copy_FIR is cleared first so
@@ -265,8 +265,8 @@ namespace 上位机控制程序1.MyWindows
                 do
                 {
                     MainWindow.Sleep(20);
-                    sje ++;
-                } while (QuanJu.Copy_FIR == null && sje < l);
+                    i ++;
+                } while (QuanJu.Copy_FIR == null && i < waittime);
                 // If the wait timed out, Copy_FIR is still null, so setFIRData marks the channel
                 // as not loaded rather than keeping old data.
                 if(TD<FIRInfos.Count&&TD>=0)
@@ -464,8 +464,7 @@ namespace 上位机控制程序1.MyWindows
                     {
                         foreach (var w in fir)
                         {
-                            float w2 = w;
-                            file.WriteLine(w2.ToString(CultureInfo.InvariantCulture));
+                            file.WriteLine(w.ToString(CultureInfo.InvariantCulture));
                         }
                         file.Close();
                         UDP_tool.showTip(3,true);
