@@ -663,15 +663,15 @@ namespace 上位机控制程序1.MyWindows1
                 Struct_test.structHeader header = new Struct_test.structHeader();
 
                 header.chx = (byte)TC_Limiter.SelectedIndex;
-                header.in_out_flag = 1;
-                header.Status_code = 2;
+                header.in_out_flag = (byte)Struct_test.in_out_flag.Out;
+                header.Status_code = (byte)Struct_test.Responsed.Read;
 
                 // The whole window is disabled while polling, so no other copy, paste or tab
                 // change can start until the reply arrives or the wait ends.
                 this.IsEnabled = false;
                 if (index == 0)
                 {
-                    header.Function_code = 0X37;
+                    header.Function_code = (byte)Struct_test.Gongneng.RMS_Limiter;
                     // The threshold is preset to the marker 12345 before sending; the loop below
                     // treats any other value as proof that the reply has been written into the
                     // copy buffer.
@@ -679,7 +679,7 @@ namespace 上位机控制程序1.MyWindows1
                 }
                 else
                 {
-                    header.Function_code = 0X36;
+                    header.Function_code = (byte)Struct_test.Gongneng.Peak_Limiter;
                     QuanJu.Peak_Copydata.f_peak_Limiter_Threshold.peak_Limiter_Thresholds = 12345;
                 }
                 UDP.send(header, null);
@@ -726,12 +726,12 @@ namespace 上位机控制程序1.MyWindows1
 
             // The selected tab index is the zero-based output channel sent to the device.
             header.chx = (byte)TC_Limiter.SelectedIndex;
-            header.in_out_flag = 1;
-            header.Status_code = 0;
+            header.in_out_flag = (byte)Struct_test.in_out_flag.Out;
+            header.Status_code = (byte)Struct_test.Responsed.Write;
             //1.判断复制的哪类型数据
             if (index == 0)
             {
-                header.Function_code = 0X37;
+                header.Function_code = (byte)Struct_test.Gongneng.RMS_Limiter;
                 // The link number carries the RMS link group of the target channel so the device
                 // can apply the paste to linked outputs.
                 header.Link = LinkFunction.getLinkNum(LinkFunction.LinkName.link_OutRMS, header.chx);
@@ -739,7 +739,7 @@ namespace 上位机控制程序1.MyWindows1
             }
             else
             {
-                header.Function_code = 0X36;
+                header.Function_code = (byte)Struct_test.Gongneng.Peak_Limiter;
                 header.Link = LinkFunction.getLinkNum(LinkFunction.LinkName.link_Outpeak, header.chx);
                 UDP.send(header, QuanJu.Peak_Copydata);
             }

@@ -405,7 +405,7 @@ namespace 上位机控制程序1.MyWindows1
             structHeader header = new structHeader();
             // Function code 52 with status 2 requests the EQ block for this channel. in_out_flag 1
             // selects the output side.
-            header.chx = (byte)this.tabcontrol.SelectedIndex; header.Function_code = 52; header.Status_code = 2; header.in_out_flag = 1;
+            header.chx = (byte)this.tabcontrol.SelectedIndex; header.Function_code = (byte)Gongneng.EQ_CH; header.Status_code = (byte)Responsed.Read; header.in_out_flag = (byte)in_out_flag.Out;
             UDP.send(header, null);
             // The window is disabled while polling, because MainWindow.Sleep keeps the UI
             // responsive during the wait.
@@ -432,12 +432,12 @@ namespace 上位机控制程序1.MyWindows1
         {
             structHeader header = new structHeader();
             header.chx = (byte)this.tabcontrol.SelectedIndex;
-            header.Status_code = 0;
-            header.Function_code = 52;
+            header.Status_code = (byte)Responsed.Write;
+            header.Function_code = (byte)Gongneng.EQ_CH;
             // The Link field carries the channels linked to the selected one on the OutEQ link, so
             // the send covers the whole link group.
             header.Link = LinkFunction.getLinkNum(LinkFunction.LinkName.link_OutEQ, this.tabcontrol.SelectedIndex);
-            header.in_out_flag = 1;
+            header.in_out_flag = (byte)in_out_flag.Out;
             UDP.send(header, data);
             // Success is read from UDP.isSendSuccess after the wait, not from the return value of
             // send.
