@@ -7,7 +7,7 @@ using 上位机控制程序1.MyTool;
 namespace 上位机控制程序1.MyWindows1
 {
     /// <summary>
-    /// AlllimiterWindow.xaml 的交互逻辑
+    /// AllLimiterWindow.xaml 的交互逻辑
     /// </summary>
     public partial class AllLimiterWindow : Window
     {
