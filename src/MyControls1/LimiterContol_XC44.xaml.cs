@@ -451,7 +451,6 @@ namespace 上位机控制程序1.MyControls1
             // a wattage and converting it back would not return the slider's level.
             double u0 = Math.Log10(this.ll_out1.MaxRMS / 0.775) * 20;
             double vp = Math.Sqrt(w * LoadData);
-            double dy = Math.Log10(vp / 0.775);
             // The result is the level relative to MaxRMS, in the same units the RMS slider and
             // RMSValue use.
             double dbu = Math.Log10(vp / 0.775) * 20 - u0;

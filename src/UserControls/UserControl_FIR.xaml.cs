@@ -199,7 +199,6 @@ namespace 上位机控制程序1.UserControls
                 }
                 catch (Exception error)
                 {
-                    var dic = Application.Current.Resources.MergedDictionaries[0];
                     MainWindow.TipMessage(1, error.Message);
                 }
             }
@@ -279,8 +278,7 @@ namespace 上位机控制程序1.UserControls
                         {
                             foreach (float num in fir)
                             {
-                                float fnum = (float)num;
-                                sw.WriteLine(fnum.ToString(CultureInfo.InvariantCulture));
+                                sw.WriteLine(num.ToString(CultureInfo.InvariantCulture));
                             }
                             sw.Close();
                             UDP_tool.showTip(3, true);
