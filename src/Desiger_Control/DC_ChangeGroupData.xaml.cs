@@ -248,13 +248,13 @@ namespace 上位机控制程序1.Desiger_Control
             // Only when exactly one channel is ticked does the clicked channel set the type
             // restriction; with none ticked the restriction is lifted, and with several it stays
             // as it was.
-            IEnumerable<Group_Info> test = GTable.groupData.Where(item => item.IsCheck == true);
-            if (test.Count() == 0)
+            IEnumerable<Group_Info> checkedItems = GTable.groupData.Where(item => item.IsCheck == true);
+            if (checkedItems.Count() == 0)
             {
                 JudgeGroupInfoIsAllow(null);
                 return;
             }
-            if (test.Count() == 1 && (e.OriginalSource as Group_Info) != null)
+            if (checkedItems.Count() == 1 && (e.OriginalSource as Group_Info) != null)
             {
                 var item = e.OriginalSource as Group_Info;
                 JudgeGroupInfoIsAllow(item.SGInfo.Flow);
@@ -275,14 +275,14 @@ namespace 上位机控制程序1.Desiger_Control
             }
             if (flow == null) return;
             // Only the first code point of the type code is examined.
-            int flow_uft32 = char.ConvertToUtf32(flow, 0);
+            int flow_utf32 = char.ConvertToUtf32(flow, 0);
 
             // Code point 97 and above (lower-case letters and beyond) marks a type that may only
             // be grouped with fixtures of exactly the same Flow string.
-            if (flow_uft32 >= 97)
+            if (flow_utf32 >= 97)
             {
-                var test = GTable.groupData.Where(item => item.SGInfo.Flow != flow);
-                test.ToList().ForEach(ite => ite.IsAllowGrouped = false);
+                var otherItems = GTable.groupData.Where(item => item.SGInfo.Flow != flow);
+                otherItems.ToList().ForEach(ite => ite.IsAllowGrouped = false);
             }
             else
             {
