@@ -91,7 +91,7 @@ namespace 上位机控制程序1
         /// <summary>
         /// 输入EQ页，ch从0开始
         /// </summary>
-        public static Page_Input_Tongdao_one getCHOutput_EQ(int ch)
+        public static Page_Input_Tongdao_one getCHInput_EQ(int ch)
         {
             EQWindow_Input_TongDao w = QuanJu.inputWindow;
             Page_Input_Tongdao_one[] pages = { w.input_tongdao1, w.input_tongdao2, w.input_tongdao3, w.input_tongdao4, w.input_tongdao5, w.input_tongdao6, w.input_tongdao7, w.input_tongdao8 };
@@ -147,14 +147,14 @@ namespace 上位机控制程序1
         /// <summary>
         /// 由保存的字符串还原对象（带类型信息的JSON）
         /// </summary>
-        public static object getObject_XmlString(string str)
+        public static object getObject_JsonString(string str)
         {
             return JsonConvert.DeserializeObject(str, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All });
         }
         /// <summary>
-        /// 对象保存为带类型信息的字符串，getObject_XmlString 可还原
+        /// 对象保存为带类型信息的字符串，getObject_JsonString 可还原
         /// </summary>
-        public static string getXmlString_Object(object obj)
+        public static string getJsonString_Object(object obj)
         {
             return JsonConvert.SerializeObject(obj, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All });
         }

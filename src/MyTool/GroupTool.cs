@@ -87,7 +87,7 @@ namespace 上位机控制程序1.MyTool
             {
                 return;
             }
-            object objSave = Clipboard.getObject_XmlString(xe_.Element("Data").Value);
+            object objSave = Clipboard.getObject_JsonString(xe_.Element("Data").Value);
             if (objSave != null)
             {
                 if (objSave is List<SaveGroup_Table>)

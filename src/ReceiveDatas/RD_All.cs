@@ -3066,7 +3066,7 @@ namespace 上位机控制程序1.ReceiveDatas
        {
            if (header.in_out_flag == 0)
            {
-               Page_Input_Tongdao_one Tongdao_EQ = Clipboard.getCHOutput_EQ(header.chx);
+               Page_Input_Tongdao_one Tongdao_EQ = Clipboard.getCHInput_EQ(header.chx);
                if (Tongdao_EQ == null || !isSegmentInRange((int)header.Segment, Tongdao_EQ.eq_math.EQ_duan_list.Count()))
                {
                    return;
@@ -3092,7 +3092,7 @@ namespace 上位机控制程序1.ReceiveDatas
        {
            if (header.in_out_flag == 0)
            {
-               Page_Input_Tongdao_one Tongdao_EQ = Clipboard.getCHOutput_EQ(header.chx);
+               Page_Input_Tongdao_one Tongdao_EQ = Clipboard.getCHInput_EQ(header.chx);
                if (Tongdao_EQ == null || !isSegmentInRange((int)header.Segment, Math.Min(Tongdao_EQ.eq_math.EQ_duan_list.Count(), Tongdao_EQ.eq_math.My_EQs.Count())))
                {
                    return;
@@ -3121,7 +3121,7 @@ namespace 上位机控制程序1.ReceiveDatas
        {
            if (header.in_out_flag == 0)
            {
-               Page_Input_Tongdao_one Tongdao_EQ = Clipboard.getCHOutput_EQ(header.chx);
+               Page_Input_Tongdao_one Tongdao_EQ = Clipboard.getCHInput_EQ(header.chx);
                if (Tongdao_EQ == null || !isSegmentInRange((int)header.Segment, Math.Min(Tongdao_EQ.eq_math.EQ_duan_list.Count(), Tongdao_EQ.eq_math.My_EQs.Count())))
                {
                    return;
@@ -3178,7 +3178,7 @@ namespace 上位机控制程序1.ReceiveDatas
        {
            if (header.in_out_flag == 0)
            {
-               Page_Input_Tongdao_one out_EQ = Clipboard.getCHOutput_EQ(header.chx);
+               Page_Input_Tongdao_one out_EQ = Clipboard.getCHInput_EQ(header.chx);
                if (out_EQ == null || !isSegmentInRange((int)header.Segment, Math.Min(out_EQ.eq_math.EQ_duan_list.Count(), out_EQ.eq_math.My_EQs.Count())))
                {
                    return;

@@ -34,7 +34,7 @@ namespace 上位机控制程序1.Variable
         /// </summary>
         public static void SaveGroupData(List<SaveGroup_Table> tables)
         {
-            XElement xe = new XElement("GroupPageData", new XElement("Data", Clipboard.getXmlString_Object(tables)));
+            XElement xe = new XElement("GroupPageData", new XElement("Data", Clipboard.getJsonString_Object(tables)));
             xe.Save(GroupTool.defaultPath);
             GroupTool.LoadgTable(tables);
         }
@@ -45,7 +45,7 @@ namespace 上位机控制程序1.Variable
         {
             if (!File.Exists(GroupTool.defaultPath))
                 return new List<SaveGroup_Table>();
-            object objSave = Clipboard.getObject_XmlString(XElement.Load(GroupTool.defaultPath).Element("Data").Value);
+            object objSave = Clipboard.getObject_JsonString(XElement.Load(GroupTool.defaultPath).Element("Data").Value);
             return objSave as List<SaveGroup_Table> ?? new List<SaveGroup_Table>();
         }
     }
