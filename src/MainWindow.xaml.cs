@@ -172,7 +172,7 @@ namespace 上位机控制程序1
                         
                         // Baud rate is offered only for bus units, which are the ones whose IP
                         // text contains "RS485-", and never for FlowNum "f".
-                        if(device_Info.IP.IndexOf("RS485-")>-1&& device_Info.FlowNum != "f")
+                        if(device_Info.IP.IndexOf(UDP.RS485_IP)>-1&& device_Info.FlowNum != "f")
                         {
                             Mi_BaudRate.Visibility = Visibility.Visible;
                         }
@@ -447,7 +447,6 @@ namespace 上位机控制程序1
         private void Button_Click_1(object sender, RoutedEventArgs e)
         {
             Button button = sender as Button;
-            new Clipboard();
             switch (button.Tag.ToString())
             {
                 case "virtual":
@@ -486,7 +485,7 @@ namespace 上位机控制程序1
                             // is sent only to online units reached by IP (not demo, virtual or RS485
                             // rows). The Find button is enabled only for online units with FlowNum "q".
                             UDP.sendSpecifyIP(Struct_test.Gongneng.foundMe_code, Struct_test.Responsed.response, 1, 0, (byte)1,
-                                new IPEndPoint(ip, 45455));
+                                new IPEndPoint(ip, UDP.port));
                         }
                     }
                     break;
@@ -563,10 +562,10 @@ namespace 上位机控制程序1
                 if (device_Info.Online)
                 {
                     UDP.setIsBroadcast(false);
-                    UpdateWindow_User buyBackWindow = new UpdateWindow_User();
-                    setOwner(buyBackWindow);
-                    buyBackWindow.init(device_Info.IP, device_Info.AutoName);
-                    buyBackWindow.ShowDialog();
+                    UpdateWindow_User renameWindow = new UpdateWindow_User();
+                    setOwner(renameWindow);
+                    renameWindow.init(device_Info.IP, device_Info.AutoName);
+                    renameWindow.ShowDialog();
                     UDP.setIsBroadcast(true);
                     UDP.refrash();
                 }
@@ -772,7 +771,6 @@ namespace 上位机控制程序1
         {
             FindValue.Focus();
             FindValue.CaretIndex = 0;
-            var curCell = dg_main.CurrentCell;
             if (dg_main.CurrentCell.Item != null)
             {
                 if (dg_main.CurrentCell.Column != null && dg_main.SelectedIndex > -1)
@@ -794,7 +792,6 @@ namespace 上位机控制程序1
         private void Window_MouseDown(object sender, MouseButtonEventArgs e)
         {
             find_btn.Focus();
-            var curCell = dg_main.CurrentCell;
             if (dg_main.CurrentCell.Item != null)
             {
                 if (dg_main.CurrentCell.Column != null && dg_main.SelectedIndex > -1)
@@ -829,7 +826,6 @@ namespace 上位机控制程序1
         {
             if (e.Key == Key.Return)
             {
-                var curCell = dg_main.CurrentCell;
                 if (dg_main.CurrentCell.Item != null)
                 {
                     if (dg_main.CurrentCell.Column != null && dg_main.SelectedIndex > -1)
@@ -978,7 +974,7 @@ namespace 上位机控制程序1
                 UDP.Rs485.isLoopSend = false; //关闭循环发送
                 Struct_test.usart_baudatrs usart_Baudatrs;
                 usart_Baudatrs = new Struct_test.usart_baudatrs();
-                usart_Baudatrs.usart_baudatr =(Int32)UDP.Rs485.BaudRates[index1];
+                usart_Baudatrs.usart_baudatr =UDP.Rs485.BaudRates[index1];
                 UDP.Rs485.BaudRate_Index =index1;
                 // The change command goes out once at every rate in BaudRates, 60 ms apart. Units
                 // on the bus may still listen at any of those rates, so each one hears the command
@@ -1147,7 +1143,6 @@ namespace 上位机控制程序1
         }
         private void MenuItem_Click_8(object sender, RoutedEventArgs e)
         {
-            var curCell = dg_main.CurrentCell;
             if (dg_main.CurrentCell.Item != null)
             {
                 if (dg_main.CurrentCell.Column != null && dg_main.SelectedIndex > -1)
@@ -1194,10 +1189,10 @@ namespace 上位机控制程序1
                 if (device_Info.Online)
                 {
                     UDP.setIsBroadcast(false);
-                    Mirror_DataWindow buyBackWindow = new Mirror_DataWindow();
-                    setOwner(buyBackWindow);
-                    buyBackWindow.init(device_Info.IP, device_Info.AutoName,device_Info.FlowNum);
-                    buyBackWindow.ShowDialog();
+                    Mirror_DataWindow mirrorWindow = new Mirror_DataWindow();
+                    setOwner(mirrorWindow);
+                    mirrorWindow.init(device_Info.IP, device_Info.AutoName,device_Info.FlowNum);
+                    mirrorWindow.ShowDialog();
                     UDP.setIsBroadcast(true);
                     UDP.refrash();
                 }
