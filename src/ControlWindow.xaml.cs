@@ -311,10 +311,10 @@ namespace 上位机控制程序1
                     {
                         Page.Information page = new Page.Information();  //放页面
                         informations.Children.Add(page);
-                        FlowChart.CH8To8_User uu = new FlowChart.CH8To8_User();
-                        liuchengtu.Children.Add(uu);
-                        FlowChart.Ch8To8 pp = new FlowChart.Ch8To8();
-                        liuchengtu1.Children.Add(pp);
+                        FlowChart.CH8To8_User chin4 = new FlowChart.CH8To8_User();
+                        liuchengtu.Children.Add(chin4);
+                        FlowChart.Ch8To8 chout4 = new FlowChart.Ch8To8();
+                        liuchengtu1.Children.Add(chout4);
                         break;
                     }
                 default:
@@ -1161,14 +1161,14 @@ namespace 上位机控制程序1
 
         private void MenuItem6666_Click(object sender, RoutedEventArgs e)
         {
-            EQWindow_Output_TongDao tem = new EQWindow_Output_TongDao();
-            tem.Show();
+            EQWindow_Output_TongDao eqWindow = new EQWindow_Output_TongDao();
+            eqWindow.Show();
         }
 
         private void MenuItemtest2_Click(object sender, RoutedEventArgs e)
         {
-            EQWindow_Input_TongDao teww = new EQWindow_Input_TongDao();
-            teww.Show();
+            EQWindow_Input_TongDao eqWindow = new EQWindow_Input_TongDao();
+            eqWindow.Show();
         }
 
         private void TabItem_PreviewMouseDown(object sender, MouseButtonEventArgs e)
