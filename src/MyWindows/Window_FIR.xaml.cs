@@ -390,7 +390,6 @@ namespace 上位机控制程序1.MyWindows
                 }
                 catch (Exception ex)
                 {
-                    ResourceDictionary dic = Application.Current.Resources.MergedDictionaries[0];
                     MainWindow.TipMessage(1, ex.Message);
                 }
             }
