@@ -308,9 +308,9 @@ namespace 上位机控制程序1.MyTool
             {
                 DataWhileflag = false;
                 client2?.Close();
-                App.Current.Dispatcher.Invoke((Action)(() =>{
+                App.Current.Dispatcher.Invoke(() =>{
                     this.polyline.Visibility = Visibility.Collapsed;this.polyline_phase.Visibility = Visibility.Collapsed;
-                })); 
+                }); 
             }
             catch (Exception ee)
             {
@@ -335,7 +335,7 @@ namespace 上位机控制程序1.MyTool
                     //绘制fft曲线
                     Magnidude = new Point[Smaartclassdata.Data_SizeMags];
                     Phase = new Point[Smaartclassdata.Data_SizePhases];
-                    App.Current.Dispatcher.Invoke((Action)(() => {
+                    App.Current.Dispatcher.Invoke(() => {
                         PointCollection PoiCollection = new PointCollection();
                         PointCollection Poiphase = new PointCollection();
                         for (int i = 0; i < Smaartclassdata.DataMags.Length; i++)
@@ -368,7 +368,7 @@ namespace 上位机控制程序1.MyTool
                         {
                             this.polyline_phase.Points = Poiphase;
                         }
-                    }));
+                    });
                 }
                 catch (ThreadAbortException)
                 {
@@ -462,10 +462,10 @@ namespace 上位机控制程序1.MyTool
                             IPs = newremoteIPs.ToList();
                         }
                         //每次给下拉框一个新的列表，下拉框才会显示新加的地址
-                        Application.Current.Dispatcher.Invoke((Action)(() =>
+                        Application.Current.Dispatcher.Invoke(() =>
                         {
                             combo.ItemsSource = IPs;
-                        }));
+                        });
                     }
                 }
                 listenerclient.Close();

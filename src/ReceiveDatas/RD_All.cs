@@ -1206,7 +1206,7 @@ namespace 上位机控制程序1.ReceiveDatas
            }
            // The attack time is little-endian: low byte first. Example: bytes 0x10 0x02 give
            // 0x0210 = 528.
-           int d = (int)data[0] + ((int)data[1] << 8);
+           int d = data[0] + (data[1] << 8);
            Channels_out CH_out = Clipboard.getCHOutput(ch);
            CH_out.RMS_StartTime = d;
        }
@@ -2739,7 +2739,7 @@ namespace 上位机控制程序1.ReceiveDatas
            }
 
            Channels_out CH_out = Clipboard.getCHOutput(ch);
-           CH_out.RMS_Value = ((float)Math.Round((double)RMS_data.f_RMS_Limiter_Threshold.RMS_Limiter_Thresholds, 1));
+           CH_out.RMS_Value = ((float)Math.Round(RMS_data.f_RMS_Limiter_Threshold.RMS_Limiter_Thresholds, 1));
            CH_out.RMS_endTime = RMS_data.f_RMS_Limiter_Release.RMS_Limiter_Releases;
            CH_out.RMS_StartTime = RMS_data.f_RMS_Limiter_Attack.RMS_Limiter_Attacks;
            CH_out.RMS_Bypass = RMS_data.f_RMS_Limiter_Bypass.RMS_Limiter_bypass == 1;
@@ -2778,7 +2778,7 @@ namespace 上位机控制程序1.ReceiveDatas
            }
 
            Channels_out CH_out = Clipboard.getCHOutput(ch);
-           CH_out.Peak_Value = ((float)Math.Round((double)Peak_data.f_peak_Limiter_Threshold.peak_Limiter_Thresholds, 1));
+           CH_out.Peak_Value = ((float)Math.Round(Peak_data.f_peak_Limiter_Threshold.peak_Limiter_Thresholds, 1));
            CH_out.Peak_endTime = Peak_data.f_peak_Limiter_Decay.peak_Limiter_Decays;
            CH_out.Peak_KeepTime = Peak_data.f_peak_Limiter_hold.peak_Limiter_holds;
            CH_out.Peak_Bypass = Peak_data.f_peak_Limiter_Bypass.peak_Limiter_bypass == 1;
@@ -3067,23 +3067,23 @@ namespace 上位机控制程序1.ReceiveDatas
            if (header.in_out_flag == 0)
            {
                Page_Input_Tongdao_one Tongdao_EQ = Clipboard.getCHInput_EQ(header.chx);
-               if (Tongdao_EQ == null || !isSegmentInRange((int)header.Segment, Tongdao_EQ.eq_math.EQ_duan_list.Count()))
+               if (Tongdao_EQ == null || !isSegmentInRange(header.Segment, Tongdao_EQ.eq_math.EQ_duan_list.Count()))
                {
                    return;
                }
                Struct_test.type_data type = (Struct_test.type_data)UDP_tool.BytesToStuct(body, typeof(Struct_test.type_data));
-               Tongdao_EQ.eq_math.EQ_duan_list[(int)header.Segment].EQduan_type = type.type_datas;
+               Tongdao_EQ.eq_math.EQ_duan_list[header.Segment].EQduan_type = type.type_datas;
                Tongdao_EQ.Set_Type(header.Segment);
            }
            else if (header.in_out_flag == 1)
            {
                Page_Output_Tongdao_one_10 Tongdao_EQ = Clipboard.getXC44CHOutput_EQ(header.chx);
-               if (Tongdao_EQ == null || !isSegmentInRange((int)header.Segment, Tongdao_EQ.EqMath_H.EQ_duan_list.Count()))
+               if (Tongdao_EQ == null || !isSegmentInRange(header.Segment, Tongdao_EQ.EqMath_H.EQ_duan_list.Count()))
                {
                    return;
                }
                Struct_test.type_data type = (Struct_test.type_data)UDP_tool.BytesToStuct(body, typeof(Struct_test.type_data));
-               Tongdao_EQ.EqMath_H.EQ_duan_list[(int)header.Segment].EQduan_type = type.type_datas;
+               Tongdao_EQ.EqMath_H.EQ_duan_list[header.Segment].EQduan_type = type.type_datas;
                Tongdao_EQ.Set_Type(header.Segment);
            }
        }
@@ -3093,26 +3093,26 @@ namespace 上位机控制程序1.ReceiveDatas
            if (header.in_out_flag == 0)
            {
                Page_Input_Tongdao_one Tongdao_EQ = Clipboard.getCHInput_EQ(header.chx);
-               if (Tongdao_EQ == null || !isSegmentInRange((int)header.Segment, Math.Min(Tongdao_EQ.eq_math.EQ_duan_list.Count(), Tongdao_EQ.eq_math.My_EQs.Count())))
+               if (Tongdao_EQ == null || !isSegmentInRange(header.Segment, Math.Min(Tongdao_EQ.eq_math.EQ_duan_list.Count(), Tongdao_EQ.eq_math.My_EQs.Count())))
                {
                    return;
                }
                Struct_test.Q_data Q = (Struct_test.Q_data)UDP_tool.BytesToStuct(body, typeof(Struct_test.Q_data));
-               Tongdao_EQ.eq_math.EQ_duan_list[(int)header.Segment].EQduan_Q = Math.Round(Q.Q_datas, 2);
-               Tongdao_EQ.eq_math.My_EQs[(int)header.Segment].Q.Text = Math.Round(Q.Q_datas, 2).ToString();
+               Tongdao_EQ.eq_math.EQ_duan_list[header.Segment].EQduan_Q = Math.Round(Q.Q_datas, 2);
+               Tongdao_EQ.eq_math.My_EQs[header.Segment].Q.Text = Math.Round(Q.Q_datas, 2).ToString();
                Clipboard.EQinvalidate(Tongdao_EQ, header.Segment);
 
            }
            else if (header.in_out_flag == 1)
            {
                Page_Output_Tongdao_one_10 Tongdao_EQ = Clipboard.getXC44CHOutput_EQ(header.chx);
-               if (Tongdao_EQ == null || !isSegmentInRange((int)header.Segment, Math.Min(Tongdao_EQ.EqMath_H.EQ_duan_list.Count(), Tongdao_EQ.EqMath_H.My_EQs.Count())))
+               if (Tongdao_EQ == null || !isSegmentInRange(header.Segment, Math.Min(Tongdao_EQ.EqMath_H.EQ_duan_list.Count(), Tongdao_EQ.EqMath_H.My_EQs.Count())))
                {
                    return;
                }
                Struct_test.Q_data Q = (Struct_test.Q_data)UDP_tool.BytesToStuct(body, typeof(Struct_test.Q_data));
-               Tongdao_EQ.EqMath_H.EQ_duan_list[(int)header.Segment].EQduan_Q = Math.Round(Q.Q_datas, 2);
-               Tongdao_EQ.EqMath_H.My_EQs[(int)header.Segment].Q.Text = Math.Round(Q.Q_datas, 2).ToString();
+               Tongdao_EQ.EqMath_H.EQ_duan_list[header.Segment].EQduan_Q = Math.Round(Q.Q_datas, 2);
+               Tongdao_EQ.EqMath_H.My_EQs[header.Segment].Q.Text = Math.Round(Q.Q_datas, 2).ToString();
                Clipboard.EQinvalidate_XC44Output(Tongdao_EQ, header.Segment);
            }
        }
@@ -3122,26 +3122,26 @@ namespace 上位机控制程序1.ReceiveDatas
            if (header.in_out_flag == 0)
            {
                Page_Input_Tongdao_one Tongdao_EQ = Clipboard.getCHInput_EQ(header.chx);
-               if (Tongdao_EQ == null || !isSegmentInRange((int)header.Segment, Math.Min(Tongdao_EQ.eq_math.EQ_duan_list.Count(), Tongdao_EQ.eq_math.My_EQs.Count())))
+               if (Tongdao_EQ == null || !isSegmentInRange(header.Segment, Math.Min(Tongdao_EQ.eq_math.EQ_duan_list.Count(), Tongdao_EQ.eq_math.My_EQs.Count())))
                {
                    return;
                }
                Struct_test.freq_data freq = (Struct_test.freq_data)UDP_tool.BytesToStuct(body, typeof(Struct_test.freq_data));
-               Tongdao_EQ.eq_math.EQ_duan_list[(int)header.Segment].EQduan_Hz = Tongdao_EQ.eq_math.HzForX(freq.freq_datas);
-               Tongdao_EQ.eq_math.My_EQs[(int)header.Segment].Fre.Text = ((int)Math.Round(freq.freq_datas)).ToString();
+               Tongdao_EQ.eq_math.EQ_duan_list[header.Segment].EQduan_Hz = Tongdao_EQ.eq_math.HzForX(freq.freq_datas);
+               Tongdao_EQ.eq_math.My_EQs[header.Segment].Fre.Text = ((int)Math.Round(freq.freq_datas)).ToString();
                Clipboard.EQinvalidate(Tongdao_EQ, header.Segment);
 
            }
            else if (header.in_out_flag == 1)
            {
                Page_Output_Tongdao_one_10 Tongdao_EQ = Clipboard.getXC44CHOutput_EQ(header.chx);
-               if (Tongdao_EQ == null || !isSegmentInRange((int)header.Segment, Math.Min(Tongdao_EQ.EqMath_H.EQ_duan_list.Count(), Tongdao_EQ.EqMath_H.My_EQs.Count())))
+               if (Tongdao_EQ == null || !isSegmentInRange(header.Segment, Math.Min(Tongdao_EQ.EqMath_H.EQ_duan_list.Count(), Tongdao_EQ.EqMath_H.My_EQs.Count())))
                {
                    return;
                }
                Struct_test.freq_data freq = (Struct_test.freq_data)UDP_tool.BytesToStuct(body, typeof(Struct_test.freq_data));
-               Tongdao_EQ.EqMath_H.EQ_duan_list[(int)header.Segment].EQduan_Hz = Tongdao_EQ.EqMath_H.HzForX(freq.freq_datas);
-               Tongdao_EQ.EqMath_H.My_EQs[(int)header.Segment].Fre.Text = ((int)Math.Round(freq.freq_datas)).ToString();
+               Tongdao_EQ.EqMath_H.EQ_duan_list[header.Segment].EQduan_Hz = Tongdao_EQ.EqMath_H.HzForX(freq.freq_datas);
+               Tongdao_EQ.EqMath_H.My_EQs[header.Segment].Fre.Text = ((int)Math.Round(freq.freq_datas)).ToString();
                Clipboard.EQinvalidate_XC44Output(Tongdao_EQ, header.Segment);
            }
 
@@ -3155,22 +3155,22 @@ namespace 上位机控制程序1.ReceiveDatas
            {
                // Boost packets update the model of the addressed channel; the range is checked
                // against that model.
-               if (!isSegmentInRange((int)header.Segment, QuanJu.All_eq_math_input[header.chx].EQ_duan_list.Count()))
+               if (!isSegmentInRange(header.Segment, QuanJu.All_eq_math_input[header.chx].EQ_duan_list.Count()))
                {
                    return;
                }
                Struct_test.boost_data boost = (Struct_test.boost_data)UDP_tool.BytesToStuct(body, typeof(Struct_test.boost_data));
-               QuanJu.All_eq_math_input[header.chx].EQ_duan_list[(int)header.Segment].EQduan_Boost_value = boost.boost_datas;
+               QuanJu.All_eq_math_input[header.chx].EQ_duan_list[header.Segment].EQduan_Boost_value = boost.boost_datas;
 
            }
            else if (header.in_out_flag == 1)
            {
-               if (!isSegmentInRange((int)header.Segment, QuanJu.All_eq_math_output[header.chx].EQ_duan_list.Count()))
+               if (!isSegmentInRange(header.Segment, QuanJu.All_eq_math_output[header.chx].EQ_duan_list.Count()))
                {
                    return;
                }
                Struct_test.boost_data boost = (Struct_test.boost_data)UDP_tool.BytesToStuct(body, typeof(Struct_test.boost_data));
-               QuanJu.All_eq_math_output[header.chx].EQ_duan_list[(int)header.Segment].EQduan_Boost_value = boost.boost_datas;
+               QuanJu.All_eq_math_output[header.chx].EQ_duan_list[header.Segment].EQduan_Boost_value = boost.boost_datas;
            }
        }
 
@@ -3179,29 +3179,29 @@ namespace 上位机控制程序1.ReceiveDatas
            if (header.in_out_flag == 0)
            {
                Page_Input_Tongdao_one out_EQ = Clipboard.getCHInput_EQ(header.chx);
-               if (out_EQ == null || !isSegmentInRange((int)header.Segment, Math.Min(out_EQ.eq_math.EQ_duan_list.Count(), out_EQ.eq_math.My_EQs.Count())))
+               if (out_EQ == null || !isSegmentInRange(header.Segment, Math.Min(out_EQ.eq_math.EQ_duan_list.Count(), out_EQ.eq_math.My_EQs.Count())))
                {
                    return;
                }
                Struct_test.filter_freq_and_boost_data filter_freq_and_boost_data = (Struct_test.filter_freq_and_boost_data)UDP_tool.BytesToStuct(body, typeof(Struct_test.filter_freq_and_boost_data));
-               out_EQ.eq_math.EQ_duan_list[(int)header.Segment].EQduan_Boost = out_EQ.eq_math.dBForY(Math.Round(filter_freq_and_boost_data.f_boost.boost_datas, 2));
-               out_EQ.eq_math.EQ_duan_list[(int)header.Segment].EQduan_Hz = out_EQ.eq_math.HzForX(filter_freq_and_boost_data.f_freq.freq_datas);
-               out_EQ.eq_math.My_EQs[(int)header.Segment].Boost.Text = Math.Round(filter_freq_and_boost_data.f_boost.boost_datas, 2).ToString();
-               out_EQ.eq_math.My_EQs[(int)header.Segment].Fre.Text = ((int)Math.Round(filter_freq_and_boost_data.f_freq.freq_datas)).ToString();
+               out_EQ.eq_math.EQ_duan_list[header.Segment].EQduan_Boost = out_EQ.eq_math.dBForY(Math.Round(filter_freq_and_boost_data.f_boost.boost_datas, 2));
+               out_EQ.eq_math.EQ_duan_list[header.Segment].EQduan_Hz = out_EQ.eq_math.HzForX(filter_freq_and_boost_data.f_freq.freq_datas);
+               out_EQ.eq_math.My_EQs[header.Segment].Boost.Text = Math.Round(filter_freq_and_boost_data.f_boost.boost_datas, 2).ToString();
+               out_EQ.eq_math.My_EQs[header.Segment].Fre.Text = ((int)Math.Round(filter_freq_and_boost_data.f_freq.freq_datas)).ToString();
                Clipboard.EQinvalidate(out_EQ, header.Segment);
            }
            else if (header.in_out_flag == 1)
            {
                Page_Output_Tongdao_one_10 out_EQ = Clipboard.getXC44CHOutput_EQ(header.chx);
-               if (out_EQ == null || !isSegmentInRange((int)header.Segment, Math.Min(out_EQ.EqMath_H.EQ_duan_list.Count(), out_EQ.EqMath_H.My_EQs.Count())))
+               if (out_EQ == null || !isSegmentInRange(header.Segment, Math.Min(out_EQ.EqMath_H.EQ_duan_list.Count(), out_EQ.EqMath_H.My_EQs.Count())))
                {
                    return;
                }
                Struct_test.filter_freq_and_boost_data filter_freq_and_boost_data = (Struct_test.filter_freq_and_boost_data)UDP_tool.BytesToStuct(body, typeof(Struct_test.filter_freq_and_boost_data));
-               out_EQ.EqMath_H.EQ_duan_list[(int)header.Segment].EQduan_Boost = out_EQ.EqMath_H.dBForY(Math.Round(filter_freq_and_boost_data.f_boost.boost_datas, 2));
-               out_EQ.EqMath_H.EQ_duan_list[(int)header.Segment].EQduan_Hz = out_EQ.EqMath_H.HzForX(filter_freq_and_boost_data.f_freq.freq_datas);
-               out_EQ.EqMath_H.My_EQs[(int)header.Segment].Boost.Text = Math.Round(filter_freq_and_boost_data.f_boost.boost_datas, 2).ToString();
-               out_EQ.EqMath_H.My_EQs[(int)header.Segment].Fre.Text = ((int)Math.Round(filter_freq_and_boost_data.f_freq.freq_datas)).ToString();
+               out_EQ.EqMath_H.EQ_duan_list[header.Segment].EQduan_Boost = out_EQ.EqMath_H.dBForY(Math.Round(filter_freq_and_boost_data.f_boost.boost_datas, 2));
+               out_EQ.EqMath_H.EQ_duan_list[header.Segment].EQduan_Hz = out_EQ.EqMath_H.HzForX(filter_freq_and_boost_data.f_freq.freq_datas);
+               out_EQ.EqMath_H.My_EQs[header.Segment].Boost.Text = Math.Round(filter_freq_and_boost_data.f_boost.boost_datas, 2).ToString();
+               out_EQ.EqMath_H.My_EQs[header.Segment].Fre.Text = ((int)Math.Round(filter_freq_and_boost_data.f_freq.freq_datas)).ToString();
                Clipboard.EQinvalidate_XC44Output(out_EQ, header.Segment);
            }
        }

@@ -134,7 +134,7 @@ namespace 上位机控制程序1.ReceiveDatas
                     out_tongdao.EqMath_H.EQ_duan_list[j].EQduan_Hz =
                         out_tongdao.EqMath_H.HzForX(syn_out.filter_out.output[j].f_freq.freq_datas);
                     out_tongdao.EqMath_H.EQ_duan_list[j].EQduan_Q =
-                        Math.Round((double)syn_out.filter_out.output[j].f_Q.Q_datas, 2);
+                        Math.Round(syn_out.filter_out.output[j].f_Q.Q_datas, 2);
                     out_tongdao.EqMath_H.EQ_duan_list[j].EQduan_type =
                         syn_out.filter_out.output[j].f_Type.type_datas;
                     out_tongdao.EqMath_H.My_EQs[j].Boost.Text =
@@ -183,7 +183,7 @@ namespace 上位机控制程序1.ReceiveDatas
                input_out.eq_math.EQ_duan_list[i].EQduan_Hz =
                   input_out.eq_math.HzForX(input.filter_in.input[i].f_freq.freq_datas);
                input_out.eq_math.EQ_duan_list[i].EQduan_Q =
-                  Math.Round((double)input.filter_in.input[i].f_Q.Q_datas, 2);
+                  Math.Round(input.filter_in.input[i].f_Q.Q_datas, 2);
                input_out.eq_math.EQ_duan_list[i].EQduan_type =
                   input.filter_in.input[i].f_Type.type_datas;
                input_out.eq_math.My_EQs[i].Boost.Text =
