@@ -809,7 +809,6 @@ namespace 上位机控制程序1
         private void MenuItem_Click(object sender, RoutedEventArgs e)
         {
             MenuItem mi = sender as MenuItem;
-            ResourceDictionary rd = new ResourceDictionary();
 
             switch (mi.Tag.ToString())
             {
@@ -1032,14 +1031,14 @@ namespace 上位机控制程序1
                                     {
                                         if (上位机控制程序1.MainWindow.Show_isokWindow(save_str))
                                         {
-                                            上位机控制程序1.Udp.UDP.SendStruct(Struct_test.Gongneng.跨通路和同步输入控件, (byte)0, QuanJu.Last_Sync);
+                                            上位机控制程序1.Udp.UDP.SendStruct(Struct_test.Gongneng.跨通路和同步输入控件, 0, QuanJu.Last_Sync);
                                         }
                                     }
                                     else
                                     {
                                         if (!上位机控制程序1.MainWindow.Show_isokWindow(save_str))
                                         {
-                                            上位机控制程序1.Udp.UDP.SendStruct(Struct_test.Gongneng.跨通路和同步输入控件, (byte)0, QuanJu.Initial_Sync);
+                                            上位机控制程序1.Udp.UDP.SendStruct(Struct_test.Gongneng.跨通路和同步输入控件, 0, QuanJu.Initial_Sync);
                                         }
                                     }
 

@@ -270,7 +270,6 @@ namespace 上位机控制程序1
         private void MenuItem_Click(object sender, RoutedEventArgs e)
         {
             MenuItem menuItem= sender as MenuItem;
-            ResourceDictionary resourceD = new ResourceDictionary();
             switch (menuItem.Tag.ToString())
             {
                 case "About":
